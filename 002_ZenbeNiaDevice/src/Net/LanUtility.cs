@@ -1,0 +1,9 @@
+namespace ZenbeNia.Device.Net
+{
+    public class LanUtility
+    {
+        public LanUtility()
+        {
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Reflection;
+using System.Runtime.InteropServices;
+
+namespace ZenbeNia.Device
+{
+    public class SoundPlay
+    {
+        #region "枚举参数"
+        /// <summary>
+        ///播放声音的参数
+        /// </summary>
+        [FlagsAttribute]
+        private enum Flags
+        {
+            SND_SYNC = 0x0000,
+            SND_ASYNC = 0x0001,
+            SND_NODEFAULT = 0x0002,
+            SND_MEMORY = 0x0004,
+            SND_LOOP = 0x0008,
+            SND_NOSTOP = 0x0010,
+            SND_NOWAIT = 0x00002000,
+            SND_ALIAS = 0x00010000, // name is a WIN.INI [sounds] entry
+            SND_ALIAS_ID = 0x00110000, // name is a WIN.INI [sounds] entry identifier
+            SND_FILENAME = 0x00020000, // name is a file name
+            SND_RESOURCE = 0x00040004, // name is a resource name or atom
+        }
+        #endregion
+
+        /// <summary>
+        /// 播放声音文件的函数
+        /// </summary>
+        [DllImport("CoreDll.DLL", EntryPoint = "PlaySound", SetLastError = true)]
+        private static extern int WCE_PlaySound(string szSound, IntPtr hMod, int flags);
+
+        /// <summary>
+        /// 播放音频
+        /// </summary>
+        [DllImport("CoreDll.DLL", EntryPoint = "PlaySound", SetLastError = true)]
+        private static extern int WCE_PlaySoundBytes(byte[] szSound, IntPtr hMod, int flags);
+
+        private SoundPlay()
+        {
+            
+        }
+
+        /// <summary>
+        /// 播放指定声音文件
+        /// </summary>
+        /// <param name="stype">声音类型</param>
+        public static void Play(SoundType stype)
+        {
+            string filename = string.Format("ZenbeNia.Device.Resources.{0}.wav", stype.ToString().ToLower());
+            System.Reflection.Assembly s1 = System.Reflection.Assembly.GetExecutingAssembly();
+
+            System.IO.MemoryStream mm = (System.IO.MemoryStream)s1.GetManifestResourceStream(filename);
+            WCE_PlaySoundBytes(mm.ToArray(), IntPtr.Zero, (int)Flags.SND_ASYNC | (int)Flags.SND_MEMORY);
+        }
+
+        /// <summary>
+        /// 播放音频文件
+        /// </summary>
+        public static void Play(string filename)
+        {
+            WCE_PlaySound(filename, IntPtr.Zero, (int)Flags.SND_ASYNC | (int)Flags.SND_FILENAME);
+        }
+    }
+}

@@ -1,0 +1,66 @@
+/*
+ * Looks up parts and counting tasks by building GET URLs for the service endpoints and handing
+ * them to HttpService. HttpService deserializes the JSON list and builds a DataTable whose columns
+ * come from the model type given. Utility.WebServiceUrl must be set before any call.
+ */
+using PrivaLia;
+using System.Data;
+using Pelvalio_PDA_DAL;
+using telbenix.common;
+
+namespace SmartInterFace_BLL.BLL
+{
+    /// <summary>
+    /// 查询信息
+    /// </summary>
+    public sealed class SearchInfo : SearchFit
+    {
+
+        /// <summary>
+        /// 根据库位编码查询配件信息
+        /// </summary>
+        /// <param name="WarehouseCode">库位编码</param>
+        /// <param name="depid"></param>
+        /// <param name="Isinventory"></param>
+        /// <returns></returns>
+        public DataTable SearchByWareCode(string WarehouseCode, string depid,bool Isinventory)
+        {
+            // Arguments go into the query string exactly as given, with no escaping. The bool is
+            // written by its ToString form, True or False.
+            string url = Utility.WebServiceUrl+ "Pelvalio_Android_PDAService.svc/SearchByWareCode?WarehouseCode=" + WarehouseCode + "&depid=" + depid + "&Isinventory=" + Isinventory;
+            // Returns null when the service sends an empty body; otherwise the table has one row
+            // per SearchInfoMod.
+            return HttpService.GetUrlDataTable<SearchInfoMod>(url);
+        }
+
+        /// <summary>
+        /// 根据配件编码查询配件信息
+        /// </summary>
+        /// <param name="fittingscoding"></param>
+        /// <returns></returns>
+        public DataTable SerchbyFittingCoding(string fittingscoding, string depid)
+        {
+            string url = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/SerchbyFittingCoding?fittingscoding=" + fittingscoding+"&depid="+depid;
+            // Columns here come from MoveWarehouseMod, not SearchInfoMod, so this table has a
+            // different shape from the bin lookup.
+            return HttpService.GetUrlDataTable<MoveWarehouseMod>(url);
+        }
+
+        /// <summary>
+        /// 根据手持号查询盘点单信息
+        /// </summary>
+        /// <param name="PalmNo"></param>
+        /// <returns></returns>
+        public DataTable GetCheckTaskDataByPalm(string PalmNo)
+        {
+            string url = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetCheckTaskDataByPalm?PalmNo=" + PalmNo;
+            DataTable dt = HttpService.GetUrlDataTable<SearchInfoMod>(url);
+            // GetUrlDataTable returns null on an empty reply, so the check must come before the
+            // table is named "Table".
+            if (dt != null)
+                dt.TableName = "Table";
+            return dt;
+
+        }
+    }
+}
