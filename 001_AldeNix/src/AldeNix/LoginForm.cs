@@ -4,7 +4,6 @@ using System.Drawing;
 using CyteNor;
 using SmartInterFace_BLL;
 using SmartInterFace_BLL.Base_WR;
-using SmartInterFace_BLL.DAL;
 using System.Diagnostics; 
 using System.Reflection; 
 using System.IO;

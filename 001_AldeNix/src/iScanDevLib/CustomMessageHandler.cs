@@ -8,7 +8,6 @@ using System;
 using System.Linq;
 using Honeywell.DataCollection.WinCE.Decoding;
 using ZenbeNia.Device;
-using ZenbeNia.Device.UI;
 
 namespace iScanDevLib
 {

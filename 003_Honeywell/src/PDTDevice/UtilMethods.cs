@@ -66,6 +66,8 @@ namespace Honeywell.PDTDevice
         {
             STATE_OFF,
             STATE_ON,
+            SwitchOff = STATE_OFF,
+            SwitchOn = STATE_ON,
         }
 
         public enum LedSelect
@@ -73,6 +75,8 @@ namespace Honeywell.PDTDevice
             SCAN_RED_LED,
             SCAN_BLUE_LED,
             SCAN_GREEN_LED,
+            GoodRead = SCAN_GREEN_LED,
+            Aimer = SCAN_RED_LED,
         }
 
         public enum ScannerType : int

@@ -401,7 +401,7 @@ namespace Honeywell.DataCollection.Decoding
 		/// <returns>Current exposure mode.</returns>
 		public virtual ExposureMode GetExposureMode()
 		{
-			ExposureMode mode = ExposureMode.EXP_MODE_LANLETIX;
+			ExposureMode mode = ExposureMode.EXP_MODE_HHP;
 			trace.WriteLine(">GetExposureMode()");
 
 			this.LastErrorCode = Honeywell.DataCollection.Decoding.DecodeDefs.decGetSetExposureMode(CBool.False, ref mode);

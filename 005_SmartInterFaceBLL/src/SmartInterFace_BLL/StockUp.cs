@@ -1,5 +1,4 @@
 using System.Data;
-using Utility;
 
 namespace SmartInterFace_BLL
 {

@@ -3,7 +3,6 @@
  * a string array.
  */
 using PrivaLia;
-using Pelvalio_PDA_DAL;
 using telbenix.common;
 
 namespace SmartInterFace_BLL.BLL

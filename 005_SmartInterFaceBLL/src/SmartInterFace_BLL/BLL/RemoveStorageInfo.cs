@@ -4,7 +4,6 @@
  * calls return the reply text with its quotes removed.
  */
 using PrivaLia;
-using Pelvalio_PDA_DAL;
 using System.Data;
 using telbenix.common;
 

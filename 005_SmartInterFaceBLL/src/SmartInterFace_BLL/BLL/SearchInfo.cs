@@ -5,7 +5,6 @@
  */
 using PrivaLia;
 using System.Data;
-using Pelvalio_PDA_DAL;
 using telbenix.common;
 
 namespace SmartInterFace_BLL.BLL

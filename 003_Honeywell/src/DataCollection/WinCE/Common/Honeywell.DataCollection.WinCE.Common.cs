@@ -473,7 +473,9 @@ namespace Honeywell.DataCollection.WinCE.Common
             HK_IMAGE = 0xc501,
             HK_NEXT = 0xc521,
             HK_PRIOR = 0xc520,
-            HK_SCAN = 0xc500
+            HK_SCAN = 0xc500,
+            NULL = 0,
+            VK_SCAN = HK_SCAN
         }
 
         public enum HotkeyMod	: int	

@@ -1,6 +1,5 @@
 using System;
 using Microsoft.WindowsCE.Forms;
-using ErrorHandling;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
