@@ -177,7 +177,7 @@ namespace AldeNix
         {
             
             // The button caption becomes "True" or "False" from the probe result.
-            btn_online.Text = IsWebAccessible("http://192.168.10.231/PDA/service.asmx").ToString();
+            btn_online.Text = IsWebAccessible("http://" + LoginForm.app.Read("WebService") + "/PDA/service.asmx").ToString();
         }
 
         private void button3_Click(object sender, EventArgs e)
