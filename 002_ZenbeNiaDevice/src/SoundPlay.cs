@@ -53,7 +53,8 @@ namespace ZenbeNia.Device
             string filename = string.Format("ZenbeNia.Device.Resources.{0}.wav", stype.ToString().ToLower());
             System.Reflection.Assembly s1 = System.Reflection.Assembly.GetExecutingAssembly();
 
-            System.IO.MemoryStream mm = (System.IO.MemoryStream)s1.GetManifestResourceStream(filename);
+            System.IO.MemoryStream mm = new System.IO.MemoryStream();
+            s1.GetManifestResourceStream(filename).CopyTo(mm);
             WCE_PlaySoundBytes(mm.ToArray(), IntPtr.Zero, (int)Flags.SND_ASYNC | (int)Flags.SND_MEMORY);
         }
 

@@ -29,7 +29,7 @@ namespace ZenbeNia.Device.Net
         /// </summary>
         private static NetworkUtility _instance = null;
         private static Ping _ping = new Ping();
-        private static string _ip = "www.baidu.com";
+        private static string _ip = Host(2);
         private static bool _listen = true;
         private static int _Timeout = 3000;
         private static bool _canPing = true;
@@ -44,6 +44,17 @@ namespace ZenbeNia.Device.Net
         /// Created once by StartListening and kept after StopListening, which only suspends it.
         /// </summary>
         private static Timer timer = null;
+
+        /// <summary>
+        /// The hosts that the online checks ping, in order: those of the setting DEVICE_PING_HOSTS
+        /// (comma-separated; the last stands for any missing) when it is given, else the handheld's own.
+        /// </summary>
+        private static string Host(int index)
+        {
+            string setting = Environment.GetEnvironmentVariable("DEVICE_PING_HOSTS");
+            string[] hosts = (string.IsNullOrEmpty(setting) ? "203.0.113.10,203.0.113.20,www.baidu.com" : setting).Split(',');
+            return hosts[Math.Min(index, hosts.Length - 1)].Trim();
+        }
 
         public static NetworkUtility Instance()
         {
@@ -248,31 +259,31 @@ namespace ZenbeNia.Device.Net
         public static bool CheckCurrentConneting()
         {
             bool connected = false;
-            // Tries three hosts in a fixed order and stops at the first that answers; each probe
+            // Tries three hosts (Host) in order and stops at the first that answers; each probe
             // already catches ping errors, so this catch only sees failures from the native
             // connection query and retries with the first two hosts swapped.
             try
             {
-                connected = CheckCurrentConneting("203.0.113.10");
+                connected = CheckCurrentConneting(Host(0));
                 if (!connected)
                 {
-                    connected = CheckCurrentConneting("203.0.113.20");
+                    connected = CheckCurrentConneting(Host(1));
                 }
                 if (!connected)
                 {
-                    connected = CheckCurrentConneting("www.baidu.com");
+                    connected = CheckCurrentConneting(Host(2));
                 }
             }
             catch
             {
-                connected = CheckCurrentConneting("203.0.113.20");
+                connected = CheckCurrentConneting(Host(1));
                 if (!connected)
                 {
-                    connected = CheckCurrentConneting("203.0.113.10");
+                    connected = CheckCurrentConneting(Host(0));
                 }
                 if (!connected)
                 {
-                    connected = CheckCurrentConneting("www.baidu.com");
+                    connected = CheckCurrentConneting(Host(2));
                 }
             }
             return connected;
@@ -286,7 +297,7 @@ namespace ZenbeNia.Device.Net
             }
             if (string.IsNullOrEmpty(iporname))
             {
-                iporname = "www.baidu.com";
+                iporname = Host(2);
             }
             int status;
             try
