@@ -24,7 +24,10 @@ namespace DeviceExample
             Scanner.Initilize();
             string code = Scanner.StartScan(ScanType.Beep);
             Console.WriteLine("scanned: " + (code.Length > 0 ? code : "(nothing)"));
-            Scanner.ScanSuccessSound(Scanner._scansoundtype);
+            if (code.Length > 0)
+                Scanner.ScanSuccessSound(Scanner._scansoundtype);
+            else
+                Scanner.ScanErrorsSound();
 
             int signal = NetworkUtility.Semaphore;
             Console.WriteLine("signal: " + signal + " (" + NetworkUtility.GetSemaphore(signal) + "), online: " + NetworkUtility.CheckCurrentConneting());
@@ -35,7 +38,7 @@ namespace DeviceExample
             printer.DrawPrintText(2, 2, "Scanned " + code);
             printer.DrawPrintLine(2, 8, 48, 8, 1);
             printer.DrawPrintBarcode(2, 10, code, ZKPrinter.BarcodeType.BarcodeCode128, 12, 2, 0);
-            Console.WriteLine("printed: " + printer.PrintPage());
+            Console.WriteLine("printed: " + printer.PrintPage() + (printer.CheckNoPaper() == 1 ? " (no paper)" : ""));
             printer.FreePrintPage();
             printer.ClosePort();
             Scanner.Deinitilize();

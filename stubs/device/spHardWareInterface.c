@@ -2,7 +2,7 @@
  * Stand-in for spHardWareInterface.dll, the handheld's hardware library (system, scanner, GPRS
  * link, Wi-Fi loader), as ZenbeNia.Device's PosModule imports it. Inputs are state files:
  * platform (1: a supported handheld, the default), serial, imsi, barcode (the next scan, used
- * once), signal (GPRS signal 0-31, 99 unknown), connection (2: a link already up), wifi_loaded,
+ * once), signal (GPRS signal 0-32, 99 unknown), connection (2: a link already up), wifi_loaded,
  * im (input method), bth_com (Bluetooth printer port). What the code tells it is logged.
  * Mono marshals bool as a 4-byte int and byte[] as a pinned pointer.
  */
@@ -121,11 +121,11 @@ int SpStartScan(unsigned char *bar, unsigned int len)
 int SpReadSignal(void) { return dev_read_int("signal", 99); }
 int SpQueryConnections(void) { return dev_read_int("connection", 0); }
 
-/* Connects when there is a signal (1-31): 1, with the signal written to *signal; else 0. */
+/* Connects when there is a signal (1-32): 1, with the signal written to *signal; else 0. */
 int SpGPRSConnect(int *signal)
 {
     int s = dev_read_int("signal", 99);
-    int ok = s >= 1 && s <= 31;
+    int ok = s >= 1 && s <= 32;
     *signal = ok ? s : 0;
     dev_write("gprs", ok ? "1" : "0");
     dev_log("SpGPRSConnect %d", ok);
