@@ -133,7 +133,10 @@ namespace PDAService
                 case "GetboxCountByTow":
                     return List(Rows("boxes", "unitesendboxserial", q("unitesendboxserial")));
                 case "UpdateBoxCountByNo":
-                    return Done(Set(Rows("boxes", "packboxno", q("packboxno")), "status", "44"));
+                    int scanned = 0;
+                    foreach (JObject box in Rows("boxes", "packboxno", q("packboxno")))
+                        scanned += Set(new[] { box }, "status", "44", "scancount", (int.Parse((string)box["scancount"]) + 1).ToString());
+                    return Done(scanned);
                 case "updatesend_AddtoSendbatch":
                     if (Rows("sendbatches", "sendbatchno", q("sendbatchno")).Count == 0)
                         return "放款批次不存在";

@@ -342,6 +342,7 @@ namespace AldeNix
                 SmartInterFace_BLL.Utility.WebServiceUrl = LoginForm.WebServiceUrl;
                 SmartInterFace_BLL.Utility.Webconn = true;
                 I_Login = new SmartInterFace_BLL.BLL.UserLogin();
+                SmartInterFace_BLL.BLL.UserLogin.ws = new SmartInterFace_BLL.WS_PDA.Service { Url = "http://" + app.Read("WebService") + "/PDA/service.asmx" };
             }
 		}
 
@@ -362,6 +363,7 @@ namespace AldeNix
 					SmartInterFace_BLL.Utility.WebServiceUrl = lbWebservice.Text; 
 					SmartInterFace_BLL.Utility.Webconn = true;
 					I_Login = new SmartInterFace_BLL.BLL.UserLogin();
+					SmartInterFace_BLL.BLL.UserLogin.ws = new SmartInterFace_BLL.WS_PDA.Service { Url = "http://" + app.Read("WebService") + "/PDA/service.asmx" };
 					WebServiceUrl = lbWebservice.Text;
 					ConnState = true;
 					GetAssemblyVersion();
