@@ -36,7 +36,7 @@ namespace AldeNix.Tests
             Assert.False(login.CheckLogin("zhang", "wrong"));
             Assert.True(login.CheckLogin("zhang", "456"));
             login.ChangUser("PDA02", "zhang", "02");
-            Assert.Contains("\"loginid\": \"zhang\"", File.ReadAllText(service.DataFile));
+            Assert.Equal("zhang", (string)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(service.DataFile))["palms"][1]["loginid"]);
             Assert.Equal("0", login.PDAStandard());
             Assert.Equal("1", login.PDAScanCheck());
         }
