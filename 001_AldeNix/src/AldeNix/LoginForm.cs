@@ -175,7 +175,7 @@ namespace AldeNix
 			this.lb_title.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
 			this.lb_title.Location = new System.Drawing.Point(216, 131);
 			this.lb_title.Name = "lb_title";
-			this.lb_title.Size = new System.Drawing.Size(225, 17);
+			this.lb_title.Size = new System.Drawing.Size(225, 21);
 			this.lb_title.Text = "恒远盘点、备货客户端";
 			// 
 			// label4
