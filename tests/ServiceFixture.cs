@@ -25,10 +25,16 @@ namespace AldeNix.Tests
         /// </summary>
         public string WebServiceUrl { get { return BaseUrl + "Pelvalio_PDAService/"; } }
 
-        public ServiceFixture()
+        public ServiceFixture() : this(null)
+        {
+        }
+
+        /// <param name="edit">changes the data file's text before the stand-in reads it</param>
+        public ServiceFixture(Func<string, string> edit)
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
-            File.Copy(Path.Combine(dir, "pdaservice.json"), DataFile);
+            string data = File.ReadAllText(Path.Combine(dir, "pdaservice.json"));
+            File.WriteAllText(DataFile, edit == null ? data : edit(data));
             process = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "PDAService.exe") + "\" " + Port + " \"" + DataFile + "\"")
             {
                 UseShellExecute = false,
