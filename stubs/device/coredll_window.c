@@ -1,13 +1,18 @@
 /*
  * Stand-in for the window calls of Windows CE's coredll over the device's window list: the state
  * file "windows" holds one window a line, "<class>\t<title>"; a window's handle is its line number.
- * Strings come as UTF-8 (the imports' default CharSet).
+ * Every window is visible until hidden. FindWindow takes UTF-8 strings (the imports' default
+ * CharSet); GetWindowText and GetClassName fill UTF-16 buffers (CharSet.Unicode). The foreground
+ * window is the state file "foreground" (a handle) until the code sets one; what the code does to
+ * windows is logged.
  */
 #include "devstate.h"
 
 #define MAX_WINDOWS 64
 static char win_class[MAX_WINDOWS][128];
 static char win_title[MAX_WINDOWS][128];
+static char win_hidden[MAX_WINDOWS + 1];
+static long foreground = -1;
 
 /* Loads the window list; the number of windows. */
 static int win_load(void)
@@ -36,11 +41,72 @@ long FindWindow(const char *cls, const char *title)
     return 0;
 }
 
+/* Nonzero when the window was visible before (SW_HIDE is 0). */
 int ShowWindow(long hwnd, int cmd)
 {
     int count = win_load();
     if (hwnd < 1 || hwnd > count)
         return 0;
     dev_log("ShowWindow %s %d", win_class[hwnd - 1], cmd);
+    int was_visible = !win_hidden[hwnd];
+    win_hidden[hwnd] = cmd == 0;
+    return was_visible;
+}
+
+/* The window list is flat: top-level windows only; GetWindow(NULL, GW_CHILD) is the first. */
+long GetWindow(long hwnd, int cmd)
+{
+    int count = win_load();
+    switch (cmd) {
+    case 0: return count ? 1 : 0;                           /* GW_HWNDFIRST */
+    case 1: return count;                                   /* GW_HWNDLAST */
+    case 2: return hwnd >= 1 && hwnd < count ? hwnd + 1 : 0; /* GW_HWNDNEXT */
+    case 3: return hwnd > 1 && hwnd <= count ? hwnd - 1 : 0; /* GW_HWNDPREV */
+    case 5: return hwnd == 0 && count ? 1 : 0;              /* GW_CHILD */
+    }
+    return 0;
+}
+
+static int win_text(const char *text, unsigned short *buf, int size)
+{
+    int n = 0;
+    if (!buf || size <= 0)
+        return 0;
+    for (; text && text[n] && n < size - 1; n++)
+        buf[n] = (unsigned char)text[n];
+    buf[n] = 0;
+    return n;
+}
+
+int GetWindowText(long hwnd, unsigned short *buf, int size)
+{
+    int count = win_load();
+    return win_text(hwnd >= 1 && hwnd <= count ? win_title[hwnd - 1] : NULL, buf, size);
+}
+
+int GetClassName(long hwnd, unsigned short *buf, int size)
+{
+    int count = win_load();
+    return win_text(hwnd >= 1 && hwnd <= count ? win_class[hwnd - 1] : NULL, buf, size);
+}
+
+int SetForegroundWindow(long hwnd)
+{
+    int count = win_load();
+    if (hwnd < 1 || hwnd > count)
+        return 0;
+    foreground = hwnd;
+    dev_log("SetForegroundWindow %s %s", win_class[hwnd - 1], win_title[hwnd - 1]);
+    return 1;
+}
+
+long GetForegroundWindow(void)
+{
+    return foreground >= 0 ? foreground : dev_read_int("foreground", 0);
+}
+
+int SetWindowPos(long hwnd, long after, int x, int y, int cx, int cy, unsigned flags)
+{
+    dev_log("SetWindowPos %ld %ld %d %d %d %d 0x%x", hwnd, after, x, y, cx, cy, flags);
     return 1;
 }

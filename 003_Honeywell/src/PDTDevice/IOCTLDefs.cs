@@ -20,7 +20,7 @@ namespace Honeywell.PDTDevice
         [DllImport("coredll", EntryPoint = "EventModify", SetLastError = true)]
         public static extern bool EventModify(IntPtr hEvent, int state);
 
-        [DllImport("coredll", EntryPoint = "KernelIoControl", SetLastError = true)]
+        [DllImport("coredll", EntryPoint = "KernelIoControl", SetLastError = true, CharSet = CharSet.Unicode)]
         public static extern void KernelIoControl(uint dwIoControlCode, string lpInBuf, int nInBufSize, char[] lpOutBuf, int nOutBufSize, ref int bytesReturned);
 
         [DllImport("coredll", EntryPoint = "KernelIoControl", SetLastError = true)]

@@ -53,7 +53,7 @@ namespace Honeywell.DataCollection.Decoding
 		public static extern Result decEnableDisableSymbology(SymID sym, bool enable);
 
 		//decGetDecoderRevision
-		[DllImport("Decoder.dll", EntryPoint="decGetDecoderRevision", SetLastError=SET_LAST_XID)]
+		[DllImport("Decoder.dll", EntryPoint="decGetDecoderRevision", SetLastError=SET_LAST_XID, CharSet=CharSet.Unicode)]
 		public static extern Result decGetDecoderRevision(char[] pszRev);
 
 		//decGetEngineID
@@ -65,7 +65,7 @@ namespace Honeywell.DataCollection.Decoding
 		public static extern Result decGetEngineType(ref EngineType pnEngineType);
 
 		//decGetErrorMessage
-		[DllImport("Decoder.dll", EntryPoint="decGetErrorMessage", SetLastError=SET_LAST_XID)]
+		[DllImport("Decoder.dll", EntryPoint="decGetErrorMessage", SetLastError=SET_LAST_XID, CharSet=CharSet.Unicode)]
 		public static extern Result decGetErrorMessage(char[] pszErrorMsg, Result nError);
 
 		//decGetFnc1SubChar
@@ -85,7 +85,7 @@ namespace Honeywell.DataCollection.Decoding
 		public static extern Result decGetMaxMessageChars(ref short pnChars);
 
 		//decGetAPIRevision
-		[DllImport("Decoder.dll", EntryPoint="decGetAPIRevision", SetLastError=SET_LAST_XID)]
+		[DllImport("Decoder.dll", EntryPoint="decGetAPIRevision", SetLastError=SET_LAST_XID, CharSet=CharSet.Unicode)]
 		public static extern Result decGetAPIRevision(char[] pszRev);
 
 		//decGetAsyncDecodeResult
@@ -105,7 +105,7 @@ namespace Honeywell.DataCollection.Decoding
 		public static extern Result decGetLastImageSize(ref short Columns, ref short Rows, ref int Size);
 
 		//decGetScanDriverRevision
-		[DllImport("Decoder.dll", EntryPoint="decGetScanDriverRevision", SetLastError=SET_LAST_XID)]
+		[DllImport("Decoder.dll", EntryPoint="decGetScanDriverRevision", SetLastError=SET_LAST_XID, CharSet=CharSet.Unicode)]
 		public static extern Result decGetScanDriverRevision(char[] pszRev);
 
 		//decGetSetDecodeCenteringWindow
@@ -129,7 +129,7 @@ namespace Honeywell.DataCollection.Decoding
 		public static extern Result decGetSetLightsMode(CBool bEnable, SetupType setupType, ref ScanLightsMode mode);
 
 		//decGetSetupOCR
-		[DllImport("Decoder.dll", EntryPoint="decGetSetupOCR", SetLastError=SET_LAST_XID)]
+		[DllImport("Decoder.dll", EntryPoint="decGetSetupOCR", SetLastError=SET_LAST_XID, CharSet=CharSet.Unicode)]
 		public static extern Result decGetSetupOCR(SetupType setupType, ref OCRMode nFont, char[] pszTemplate, char[] pszGroupG, char[] pszGroupH, char[] pszCheckChar);
 
 		//decInitAsyncDecode

@@ -3,6 +3,7 @@ namespace Honeywell.DataCollection.Decoding
 	/// <summary>
 	/// Returns the attributes about the last image taken.
 	/// </summary>
+	[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential)]
 	public class LastImageAttributes
 	{
 		/// <summary> The exposure value. </summary>

@@ -40,6 +40,7 @@ namespace Honeywell.DataCollection.WinCE.Common
         /// <summary>
         /// Contains specific windows information
         /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
         private class ProcessInfo
         {
             // Public class variables
@@ -130,7 +131,7 @@ namespace Honeywell.DataCollection.WinCE.Common
         /// <param name="length">Length, in TCHARs, of the buffer pointed to by the lpClassName parameter.</param>
         /// <returns>If the function succeeds, the return value is the number of TCHARs copied to the buffer.
         /// If the function fails, the return value is zero. To get extended error information, call GetLastError.</returns>
-        [DllImport("coredll", EntryPoint = "GetClassName")]
+        [DllImport("coredll", EntryPoint = "GetClassName", CharSet = CharSet.Unicode)]
         public extern static int GetClassName(IntPtr hWnd, Char[] name, int length);
 
         /// <summary>
@@ -191,7 +192,7 @@ namespace Honeywell.DataCollection.WinCE.Common
         /// <param name="name">The name.</param>
         /// <param name="length">The length.</param>
         /// <returns></returns>
-        [DllImport("coredll", EntryPoint = "GetWindowText")]
+        [DllImport("coredll", EntryPoint = "GetWindowText", CharSet = CharSet.Unicode)]
         public extern static int GetWindowText(IntPtr hWnd, Char[] name, int length);
 
         /// <summary>
@@ -277,7 +278,7 @@ namespace Honeywell.DataCollection.WinCE.Common
         /// <param name="fWinIni">This parameter is not used in Windows CE. You should
         /// set it to 0 if you want compatibility with Windows NT.</param>
         /// <returns>If the function succeeds, the return value is TRUE.</returns>
-        [DllImport("coredll", EntryPoint = "SystemParametersInfoW")]
+        [DllImport("coredll", EntryPoint = "SystemParametersInfoW", CharSet = CharSet.Unicode)]
         private static extern bool SystemParametersInfoW(int uiAction, int uiParam,
             Char[] pvParam, int fWinIni);
 

@@ -204,12 +204,13 @@ namespace Honeywell.DataCollection.WinCE.Common
 
         #region -Structs-
 
+        [StructLayout(LayoutKind.Sequential)]
         internal class Rect : System.IDisposable
     {
-        public int bottom;
         public int left;
-        public int right;
         public int top;
+        public int right;
+        public int bottom;
 
         public Rect ()
         {                        // Set parameter defaults
