@@ -1,0 +1,103 @@
+using System;
+using System.Windows.Forms;
+using Honeywell.DataCollection.Decoding;
+using Honeywell.DataCollection.WinCE.Decoding;
+using Xunit;
+
+namespace AldeNix.Tests
+{
+    public class DecodeTests
+    {
+        // J40, J42: with the trigger held, the barcode in front of the imager is decoded, raised, shown and typed.
+        [Fact]
+        public void DecodeControlScansTheBarcode()
+        {
+            DeviceState.Reset();
+            using (Form form = new Form())
+            using (DecodeControl dc = new DecodeControl())
+            {
+                form.Controls.Add(dc);
+                form.Show();
+                dc.AutoSounds = false;
+                dc.VirtualKeyMode = true;
+                dc.VirtualKeyTerm = VirtualKeyTermEnum.VK_ENTER;
+                DecodeBase.DecodeMsg got = new DecodeBase.DecodeMsg();
+                dc.DecodeEvent += (s, e) => got = e.DecodeResults;
+                DeviceState.Set("barcode", "Ab1\ndE0");
+                DeviceState.Set("keys", "0xC1 300");
+                dc.ScanBarcode();
+                Assert.Equal(Result.RESULT_SUCCESS, got.rResult);
+                Assert.Equal("Ab1", got.pchMessage);
+                Assert.Equal("d", got.chCodeID);
+                Assert.Equal("E", got.chSymLetter);
+                Assert.Equal("0", got.chSymModifier);
+                Assert.Equal("Ab1", dc.Text);
+                string log = DeviceState.Log;
+                Assert.Contains("LED green on", log);
+                Assert.Contains("LED red off", log);
+                Assert.Contains("keybd_event 0x10 down\nkeybd_event 0x41 down\nkeybd_event 0x41 up\nkeybd_event 0x10 up\nkeybd_event 0x42 down", log);
+                Assert.Contains("keybd_event 0x31 up\nkeybd_event 0x0D down\nkeybd_event 0x0D up", log);
+
+                // With nothing in front of the imager there is no decode.
+                dc.TriggerKey = TriggerKeyEnum.TK_NONE;
+                dc.ScanTimeout = 200;
+                dc.ScanBarcode();
+                Assert.Equal(Result.RESULT_ERR_NODECODE, got.rResult);
+                Assert.Equal("Ab1", dc.Text);
+            }
+        }
+
+        // J41: a symbology's configuration is read, changed and written, within its range and type.
+        [Fact]
+        public void SymbologyConfigKeepsRangesAndTypes()
+        {
+            using (DecodeControl dc = new DecodeControl())
+            {
+                SymbologyConfig code128 = new SymbologyConfig(SymID.SYM_CODE128);
+                code128.minLength = 6;
+                code128.maxLength = 40;
+                code128.WriteConfig();
+                SymbologyConfig read = new SymbologyConfig(SymID.SYM_CODE128);
+                Assert.Equal(0, read.minLength);
+                read.ReadConfig(SetupType.ST_CURRENT);
+                Assert.Equal(6, read.minLength);
+                Assert.Equal(40, read.maxLength);
+                DecodeException e = Assert.Throws<DecodeException>(() => read.maxLength = 81);
+                Assert.Equal(Result.RESULT_ERR_PARAMETER, e.ResultCode);
+                Assert.Equal("Invalid parameter", e.Message);
+                e = Assert.Throws<DecodeException>(() => new SymbologyConfig(SymID.SYM_EAN13).minLength = 8);
+                Assert.Equal(Result.RESULT_ERR_UNSUPPORTED, e.ResultCode);
+                Assert.Equal("Unsupported", e.Message);
+                dc.EnableSymbology(SymID.SYM_CODE128, false);
+                Assert.False(dc.IsSymbologyEnabled(SymID.SYM_CODE128));
+                read.SetToDefaults();
+                read.ReadConfig(SetupType.ST_CURRENT);
+                Assert.Equal(80, read.maxLength);
+                Assert.True(dc.IsSymbologyEnabled(SymID.SYM_CODE128));
+            }
+        }
+
+        // Exposure settings go in pairs and OCR needs all its strings; both reach the decoder when right.
+        [Fact]
+        public void ExposureAndOcrCheckTheirArguments()
+        {
+            using (DecodeControl dc = new DecodeControl())
+            {
+                Assert.Equal(Result.RESULT_ERR_PARAMETER, Assert.Throws<DecodeException>(() => dc.GetExposureSettings(null, 0)).ResultCode);
+                Assert.Equal(Result.RESULT_ERR_PARAMETER, Assert.Throws<DecodeException>(() => dc.SetExposureSettings(new int[3], 3)).ResultCode);
+                Assert.Equal(Result.RESULT_ERR_PARAMETER, Assert.Throws<DecodeException>(() => dc.SetupOCR(OCRMode.OCR_A, null, "", "", "")).ResultCode);
+                Assert.Equal(Result.RESULT_ERR_PARAMETER, Assert.Throws<DecodeException>(() => dc.SetupOCR(OCRMode.OCR_A, new string('d', 129), "", "", "")).ResultCode);
+                dc.SetExposureSettings(new[] { (int)ExposureSettings.ES_MAX_GAIN, 300 }, 2);
+                int[] pairs = { (int)ExposureSettings.ES_MAX_GAIN, 0 };
+                dc.GetExposureSettings(pairs, 2);
+                Assert.Equal(300, pairs[1]);
+                dc.SetupOCR(OCRMode.OCR_B, "dddd", "", "", "");
+                OCRMode font = OCRMode.OCR_DISABLED;
+                string template = "", g = "", h = "", check = "";
+                dc.GetSetupOCR(ref font, ref template, ref g, ref h, ref check);
+                Assert.Equal(OCRMode.OCR_B, font);
+                Assert.Equal("dddd", template);
+            }
+        }
+    }
+}
