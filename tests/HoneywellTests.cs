@@ -26,7 +26,7 @@ namespace AldeNix.Tests
                 body(() =>
                 {
                     DeviceEventMsg m;
-                    Assert.True(seen.TryTake(out m, 5000), "no device event");
+                    Assert.True(seen.TryTake(out m, 5000), "no device event; left: " + string.Join(",", System.IO.Directory.GetFiles(DeviceState.Dir)));
                     return m;
                 });
             }

@@ -336,8 +336,9 @@ int decDecodeOnKey(int ms, unsigned char *msg, char *code_id, char *aim, char *m
     cancelled = 0;
     dev_log("Decoder scan");
     for (;;) {
-        int n = dev_take("barcode", buf, sizeof buf);
-        if (n >= 0) {
+        /* An empty file may be one being written: left for the next look. */
+        int n = dev_read("barcode", buf, sizeof buf) > 0 ? dev_take("barcode", buf, sizeof buf) : -1;
+        if (n > 0) {
             char *ids = strchr(buf, '\n');
             if (ids)
                 *ids++ = 0;

@@ -63,7 +63,8 @@ static int ev_open(const char *name, int manual, int state, int *existed)
 static void ev_device(void)
 {
     char buf[4096];
-    if (dev_take("events", buf, sizeof buf) <= 0)
+    /* An empty file may be one being written: left for the next look. */
+    if (dev_read("events", buf, sizeof buf) <= 0 || dev_take("events", buf, sizeof buf) <= 0)
         return;
     for (char *line = strtok(buf, "\r\n"); line; line = strtok(NULL, "\r\n")) {
         int op = 1, existed;

@@ -50,7 +50,8 @@ static void power_device(void)
         { "on", 0x10000 }, { "off", 0x20000 }, { "critical", 0x40000 }, { "boot", 0x80000 },
         { "idle", 0x100000 }, { "suspend", 0x200000 }, { "reset", 0x800000 } };
     char buf[2048];
-    if (dev_take("power", buf, sizeof buf) <= 0)
+    /* An empty file may be one being written: left for the next look. */
+    if (dev_read("power", buf, sizeof buf) <= 0 || dev_take("power", buf, sizeof buf) <= 0)
         return;
     for (char *line = strtok(buf, "\r\n"); line; line = strtok(NULL, "\r\n")) {
         unsigned char msg[256] = { 0 };
