@@ -19,26 +19,6 @@ enum { OK = 0, BADREGION = 1, NODECODE = 5, NOIMAGE = 6, NOTCONNECTED = 8, PARAM
 #define SYM_ALL 100
 #define MAX_MSG 4000
 
-/* Whether the key is held: the state file "keys", as coredll's GetAsyncKeyState reads it. */
-static int key_down(int vk)
-{
-    char buf[1024], path[1024];
-    struct stat st;
-    struct timespec now;
-    dev_path("keys", path, sizeof path);
-    if (dev_read("keys", buf, sizeof buf) <= 0 || stat(path, &st) != 0)
-        return 0;
-    clock_gettime(CLOCK_REALTIME, &now);
-    long age = (now.tv_sec - st.st_mtim.tv_sec) * 1000 + (now.tv_nsec - st.st_mtim.tv_nsec) / 1000000;
-    for (char *line = strtok(buf, "\r\n"); line; line = strtok(NULL, "\r\n")) {
-        char *end;
-        long key = strtol(line, &end, 0), ms = strtol(end, NULL, 10);
-        if (key == vk && (ms <= 0 || age < ms))
-            return 1;
-    }
-    return 0;
-}
-
 typedef struct { int size, mask, flags, min_len, max_len; } SymConfig;
 typedef struct { int weight, mode, range, reverse, decode_limit, search_limit; } DecodeOptions;
 typedef struct { int left, top, right, bottom; } Rect;
@@ -356,7 +336,7 @@ int decDecodeOnKey(int ms, unsigned char *msg, char *code_id, char *aim, char *m
             dev_log("Decoder decoded %c%c%c %s", *code_id, *aim, *modifier, buf);
             return OK;
         }
-        int result = cancelled ? CANCEL : key && !key_down(key) ? NOTRIGGER : now_ms() - start >= ms ? NODECODE : -1;
+        int result = cancelled ? CANCEL : key && !dev_key_down(key) ? NOTRIGGER : now_ms() - start >= ms ? NODECODE : -1;
         if (result >= 0) {
             capture();
             scanning = 0;

@@ -10,36 +10,15 @@
 
 int ev_is_set(const char *name);
 
-static int key_down(int vk)
-{
-    char buf[1024], path[1024];
-    struct stat st;
-    struct timespec now;
-    if (dev_read("keys", buf, sizeof buf) <= 0)
-        return 0;
-    dev_path("keys", path, sizeof path);
-    if (stat(path, &st) != 0)
-        return 0;
-    clock_gettime(CLOCK_REALTIME, &now);
-    long age = (now.tv_sec - st.st_mtim.tv_sec) * 1000 + (now.tv_nsec - st.st_mtim.tv_nsec) / 1000000;
-    for (char *line = strtok(buf, "\r\n"); line; line = strtok(NULL, "\r\n")) {
-        char *end;
-        long key = strtol(line, &end, 0), ms = strtol(end, NULL, 10);
-        if (key == vk && (ms <= 0 || age < ms))
-            return 1;
-    }
-    return 0;
-}
-
 short GetAsyncKeyState(int vk)
 {
-    return key_down(vk) ? (short)0x8000 : 0;
+    return dev_key_down(vk) ? (short)0x8000 : 0;
 }
 
 short GetKeyState(int vk)
 {
     int toggled = (vk == 0x14 && ev_is_set("CapsLockOnNotifyEvent")) || (vk == 0x90 && ev_is_set("NumLockOnNotifyEvent"));
-    return (short)((key_down(vk) ? 0x8000 : 0) | toggled);
+    return (short)((dev_key_down(vk) ? 0x8000 : 0) | toggled);
 }
 
 void keybd_event(unsigned char vk, unsigned char scan, int flags, void *extra)

@@ -12,6 +12,7 @@
 #include <string.h>
 #include <unistd.h>
 #include <sys/stat.h>
+#include <time.h>
 
 static const char *dev_dir(void)
 {
@@ -84,6 +85,27 @@ static void dev_log(const char *fmt, ...)
     va_end(ap);
     fputc('\n', f);
     fclose(f);
+}
+
+/* Whether the key is held: the state file "keys", one a line, "<vk> [<ms>]" (held that long
+   from the file's last change, else until the line goes). */
+static int dev_key_down(int vk)
+{
+    char buf[1024], path[1024];
+    struct stat st;
+    struct timespec now;
+    dev_path("keys", path, sizeof path);
+    if (dev_read("keys", buf, sizeof buf) <= 0 || stat(path, &st) != 0)
+        return 0;
+    clock_gettime(CLOCK_REALTIME, &now);
+    long age = (now.tv_sec - st.st_mtim.tv_sec) * 1000 + (now.tv_nsec - st.st_mtim.tv_nsec) / 1000000;
+    for (char *line = strtok(buf, "\r\n"); line; line = strtok(NULL, "\r\n")) {
+        char *end;
+        long key = strtol(line, &end, 0), ms = strtol(end, NULL, 10);
+        if (key == vk && (ms <= 0 || age < ms))
+            return 1;
+    }
+    return 0;
 }
 
 /* A UTF-16 string from Mono (CharSet.Unicode) as UTF-8, into buf. */
