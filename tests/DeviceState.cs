@@ -26,7 +26,7 @@ namespace AldeNix.Tests
         }
 
         /// <summary>
-        /// Empties the device log and returns the folder; call it before each test's calls.
+        /// Empties the device log; call it before each test's calls.
         /// </summary>
         public static void Reset()
         {

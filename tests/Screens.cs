@@ -70,11 +70,6 @@ namespace AldeNix.Tests
             onClick.Invoke(Get<Control>(form, name), new object[] { EventArgs.Empty });
         }
 
-        public static void ClickMenu(MenuItem item)
-        {
-            item.PerformClick();
-        }
-
         /// <summary>
         /// Sets app.xml's keys for the duration; Dispose puts the file back.
         /// </summary>
