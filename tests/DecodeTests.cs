@@ -1,7 +1,12 @@
 using System;
+using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using Honeywell.DataCollection.Decoding;
+using Honeywell.DataCollection.WinCE.Common;
 using Honeywell.DataCollection.WinCE.Decoding;
+using Message = Microsoft.WindowsCE.Forms.Message;
+using MessageWindow = Microsoft.WindowsCE.Forms.MessageWindow;
 using Xunit;
 
 namespace AldeNix.Tests
@@ -25,6 +30,9 @@ namespace AldeNix.Tests
                 dc.DecodeEvent += (s, e) => got = e.DecodeResults;
                 DeviceState.Set("barcode", "Ab1\ndE0");
                 DeviceState.Set("keys", "0xC1 300");
+                byte[] frame = new byte[752 * 480];
+                frame[frame.Length - 1] = 0x0A;
+                File.WriteAllBytes(Path.Combine(DeviceState.Dir, "image"), frame);
                 dc.ScanBarcode();
                 Assert.Equal(Result.RESULT_SUCCESS, got.rResult);
                 Assert.Equal("Ab1", got.pchMessage);
@@ -32,6 +40,9 @@ namespace AldeNix.Tests
                 Assert.Equal("E", got.chSymLetter);
                 Assert.Equal("0", got.chSymModifier);
                 Assert.Equal("Ab1", dc.Text);
+                int size = 0;
+                using (Bitmap image = (Bitmap)dc.GetLastImage(ref size, new LastImageAttributes()))
+                    Assert.Equal(0x0A, image.GetPixel(751, 479).R);
                 string log = DeviceState.Log;
                 Assert.Contains("LED green on", log);
                 Assert.Contains("LED red off", log);
@@ -44,6 +55,25 @@ namespace AldeNix.Tests
                 dc.ScanBarcode();
                 Assert.Equal(Result.RESULT_ERR_NODECODE, got.rResult);
                 Assert.Equal("Ab1", dc.Text);
+            }
+        }
+
+        // The completion of a non-blocking decode, sent to the decoder's message window, raises the barcode.
+        [Fact]
+        public void DecodeCompleteMessageRaisesTheBarcode()
+        {
+            using (DecodeControl dc = new DecodeControl())
+            using (LocalMsgWindow window = new LocalMsgWindow(dc))
+            {
+                dc.AutoSounds = false;
+                DecodeBase.DecodeMsg got = new DecodeBase.DecodeMsg();
+                dc.DecodeEvent += (s, e) => got = e.DecodeResults;
+                DeviceState.Set("barcode", "PN-4711\nbE0");
+                Message m = Message.Create(window.Hwnd, 0x36E7, IntPtr.Zero, IntPtr.Zero);
+                MessageWindow.SendMessage(ref m);
+                Assert.Equal(Result.RESULT_SUCCESS, got.rResult);
+                Assert.Equal("PN-4711", got.pchMessage);
+                Assert.Equal("b", got.chCodeID);
             }
         }
 
@@ -87,8 +117,8 @@ namespace AldeNix.Tests
                 Assert.Equal(Result.RESULT_ERR_PARAMETER, Assert.Throws<DecodeException>(() => dc.SetExposureSettings(new int[3], 3)).ResultCode);
                 Assert.Equal(Result.RESULT_ERR_PARAMETER, Assert.Throws<DecodeException>(() => dc.SetupOCR(OCRMode.OCR_A, null, "", "", "")).ResultCode);
                 Assert.Equal(Result.RESULT_ERR_PARAMETER, Assert.Throws<DecodeException>(() => dc.SetupOCR(OCRMode.OCR_A, new string('d', 129), "", "", "")).ResultCode);
-                dc.SetExposureSettings(new[] { (int)ExposureSettings.ES_MAX_GAIN, 300 }, 2);
-                int[] pairs = { (int)ExposureSettings.ES_MAX_GAIN, 0 };
+                dc.SetExposureSettings(new[] { (int)ExposureSettings.ES_FIXED_FRAME_RATE, 300 }, 2);
+                int[] pairs = { (int)ExposureSettings.ES_FIXED_FRAME_RATE, 0 };
                 dc.GetExposureSettings(pairs, 2);
                 Assert.Equal(300, pairs[1]);
                 dc.SetupOCR(OCRMode.OCR_B, "dddd", "", "", "");

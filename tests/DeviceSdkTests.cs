@@ -72,7 +72,8 @@ namespace AldeNix.Tests
                 Assert.True(Sys.SetShortcut("DeviceTest"));
                 Assert.True(Sys.SetShortcut("DeviceTest"));
                 string[] lines = File.ReadAllLines(file);
-                Assert.Single(lines, line => line.StartsWith(@"\windows\桌面\DeviceTest.lnk" + "\t\""));
+                string program = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "\\" + AppDomain.CurrentDomain.FriendlyName;
+                Assert.Single(lines, line => line == @"\windows\桌面\DeviceTest.lnk" + "\t\"" + program + "\"");
             }
             finally
             {
@@ -124,6 +125,15 @@ namespace AldeNix.Tests
             {
                 Scanner._scansoundtype = kept;
             }
+        }
+
+        // ScanEmpty.wav beside the library (tests/AldeNix.Tests.csproj puts it there) is played, not the built-in one.
+        [Fact]
+        public void Scanner_PlaysTheSoundFileBesideTheLibrary()
+        {
+            DeviceState.Reset();
+            Scanner.ScanWainingSound();
+            Assert.Equal("PlaySound " + AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/ScanEmpty.wav 0x20001\n", DeviceState.Log);
         }
 
         [Fact]

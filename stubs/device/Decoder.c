@@ -7,7 +7,9 @@
  * the frame, else a blank grey frame). The next barcode in front of the imager is the state file
  * "barcode": its first line is the data, an optional second line three characters: code id,
  * AIM letter and modifier (default "jC0", Code 128). A decode takes it (once); with no barcode
- * there is no decode (RESULT_ERR_NODECODE after the timeout).
+ * there is no decode (RESULT_ERR_NODECODE after the timeout). An asynchronous decode is armed by
+ * decAsyncDecode and runs, within what is left of its timeout, when its result is fetched: the
+ * stand-in cannot post the completion message to the window it was handed.
  * Text buffers the code reads back are UTF-16 (CharSet.Unicode); strings it hands in are UTF-8.
  */
 #include "devstate.h"
@@ -41,7 +43,7 @@ static SymConfig sym_cur[NUM_SYMS];
 static int sym_ready;
 static DecodeOptions options = { 4, 0, 3, 0, 800, 400 };
 static int lights_mode = 3, exposure_mode = 2, centering, ocr_mode, connected, last_time, scanning, cancelled;
-static int exposure[16] = { 2, 125, 50, 15, 7874, 2048, 0, 0, 30, 0, 2, 3, 200, 5, 7874, 256 };
+static int exposure[17] = { 2, 125, 50, 15, 7874, 2048, 0, 0, 30, 0, 2, 3, 200, 5, 7874, 256, 30 };
 static Rect centre_window = { 0, 0, 0, 0 };
 static char ocr_text[4][129];
 static unsigned char *last_image;
@@ -164,7 +166,7 @@ int decGetSetExposureSettings(int set, int *pairs, int bytes)
     if (!pairs || n <= 0)
         return PARAMETER;
     for (int i = 0; i < n; i++)
-        if (pairs[2 * i] < 0 || pairs[2 * i] > 15 || pairs[2 * i] == 6 || pairs[2 * i] == 7)
+        if (pairs[2 * i] < 0 || pairs[2 * i] > 16 || pairs[2 * i] == 6 || pairs[2 * i] == 7)
             return PARAMETER;
     for (int i = 0; i < n; i++) {
         if (set) {
@@ -297,18 +299,24 @@ static long now_ms(void)
     return t.tv_sec * 1000 + t.tv_nsec / 1000000;
 }
 
-/* A frame: the state file "image", else blank grey. */
+/* A frame: the bytes of the state file "image", else blank grey. */
 static void capture(void)
 {
+    char path[1024];
     int size = cols() * rows();
     free(last_image);
     last_image = malloc(size);
     memset(last_image, 0x80, size);
-    dev_read("image", (char *)last_image, size);
+    dev_path("image", path, sizeof path);
+    FILE *f = fopen(path, "rb");
+    if (f) {
+        fread(last_image, 1, size, f);
+        fclose(f);
+    }
 }
 
 /* Decodes while the trigger key is held (any time when key is 0), up to ms milliseconds. */
-int decDecodeOnKey(int ms, unsigned char *msg, char *code_id, char *aim, char *modifier, int *length, int key)
+static int decode(int ms, unsigned char *msg, char *code_id, char *aim, char *modifier, int *length, int key)
 {
     char buf[MAX_MSG + 8];
     long start = now_ms();
@@ -345,6 +353,32 @@ int decDecodeOnKey(int ms, unsigned char *msg, char *code_id, char *aim, char *m
         }
         usleep(20000);
     }
+}
+
+int decDecodeOnKey(int ms, unsigned char *msg, char *code_id, char *aim, char *modifier, int *length, int key)
+{
+    return decode(ms, msg, code_id, aim, modifier, length, key);
+}
+
+static int async_ms = -1;
+static long async_start;
+
+int decInitAsyncDecode(void *event) { dev_log("Decoder async init"); return OK; }
+
+int decAsyncDecode(int ms, void *hwnd)
+{
+    async_ms = ms;
+    async_start = now_ms();
+    dev_log("Decoder async scan %d ms", ms);
+    return OK;
+}
+
+/* The armed decode, within what is left of its timeout; with none armed, one look. */
+int decGetAsyncDecodeResult(unsigned char *msg, char *code_id, char *aim, char *modifier, int *length)
+{
+    long left = async_ms < 0 ? 0 : async_ms - (now_ms() - async_start);
+    async_ms = -1;
+    return decode(left > 0 ? (int)left : 0, msg, code_id, aim, modifier, length, 0);
 }
 
 int decGetLastImageSize(short *c, short *r, int *size)

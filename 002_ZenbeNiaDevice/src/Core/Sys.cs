@@ -214,7 +214,7 @@ namespace ZenbeNia.Device.Core
         public static bool SetShortcut(string shortcutName)
         {
             string TxtPath = @"\ResidentFlash\SHOTCUT.txt";//快捷方式文件存放的路径必须为此路径+文件名
-            string appPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\" + AppDomain.CurrentDomain.FriendlyName;//获取应用程序路径 
+            string appPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName) + "\\" + AppDomain.CurrentDomain.FriendlyName;//获取应用程序路径 
 
             if (String.IsNullOrEmpty(shortcutName))
                 shortcutName = AppDomain.CurrentDomain.FriendlyName.Substring(0, AppDomain.CurrentDomain.FriendlyName.Length - 4);

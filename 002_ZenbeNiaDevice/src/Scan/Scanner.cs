@@ -9,7 +9,7 @@ namespace ZenbeNia.Device.Scan
 {
     public class Scanner
     {
-        private static String filediretCe = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+        private static String filediretCe = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
         private static String errorsSound = String.Format("{0}\\ScanError.wav", filediretCe);
         private static String scanSound = String.Format("{0}\\ScanSound.wav", filediretCe);
         private static String emptySound = String.Format("{0}\\ScanEmpty.wav", filediretCe);
