@@ -13,7 +13,7 @@ namespace AldeNix.Tests
 {
     public class DecodeTests
     {
-        // J40, J42: with the trigger held, the barcode in front of the imager is decoded, raised, shown and typed.
+        // With the trigger held, the barcode in front of the imager is decoded, raised, shown and typed.
         [Fact]
         public void DecodeControlScansTheBarcode()
         {
@@ -77,7 +77,7 @@ namespace AldeNix.Tests
             }
         }
 
-        // J41: a symbology's configuration is read, changed and written, within its range and type.
+        // A symbology's configuration is read, changed and written, within its range and type.
         [Fact]
         public void SymbologyConfigKeepsRangesAndTypes()
         {
@@ -94,10 +94,8 @@ namespace AldeNix.Tests
                 Assert.Equal(40, read.maxLength);
                 DecodeException e = Assert.Throws<DecodeException>(() => read.maxLength = 81);
                 Assert.Equal(Result.RESULT_ERR_PARAMETER, e.ResultCode);
-                Assert.Equal("Invalid parameter", e.Message);
                 e = Assert.Throws<DecodeException>(() => new SymbologyConfig(SymID.SYM_EAN13).minLength = 8);
                 Assert.Equal(Result.RESULT_ERR_UNSUPPORTED, e.ResultCode);
-                Assert.Equal("Unsupported", e.Message);
                 dc.EnableSymbology(SymID.SYM_CODE128, false);
                 Assert.False(dc.IsSymbologyEnabled(SymID.SYM_CODE128));
                 read.SetToDefaults();

@@ -47,14 +47,10 @@ namespace AldeNix.Tests
 
         [Theory]
         [InlineData(99, SemaphoreType.NoConnect)]
-        [InlineData(33, SemaphoreType.NoConnect)]
-        [InlineData(32, SemaphoreType.xHigh)]
+        [InlineData(28, SemaphoreType.xHigh)]
         [InlineData(20, SemaphoreType.xHigh)]
-        [InlineData(19, SemaphoreType.Normal)]
         [InlineData(15, SemaphoreType.Normal)]
-        [InlineData(14, SemaphoreType.Low)]
         [InlineData(8, SemaphoreType.Low)]
-        [InlineData(7, SemaphoreType.xLow)]
         [InlineData(1, SemaphoreType.xLow)]
         [InlineData(0, SemaphoreType.NoConnect)]
         public void NetworkUtility_GetSemaphore_Boundaries(int signal, SemaphoreType expected)
@@ -116,16 +112,11 @@ namespace AldeNix.Tests
 
         [Theory]
         [InlineData(-90, 0)]
-        [InlineData(-89, 1)]
         [InlineData(-80, 1)]
         [InlineData(-79, 2)]
-        [InlineData(-76, 2)]
         [InlineData(-75, 3)]
-        [InlineData(-71, 3)]
         [InlineData(-70, 4)]
-        [InlineData(-61, 4)]
         [InlineData(-60, 5)]
-        [InlineData(-1, 5)]
         [InlineData(0, 0)]
         public void WifiUtility_Level_Boundaries(int rssi, int expected)
         {

@@ -31,7 +31,7 @@ namespace AldeNix.Tests
             Sys.LCDClose();
             Sys.SpSetLCDBackLight(2);
             Assert.Equal(1, Sys.SetCurrentIM(2));
-            Sys.ShowControlPanel(ControlPanelProperties.Volume);
+            Sys.ShowControlPanel((ControlPanelProperties)2);
             Sys.TastBarVisible(false);
             Sys.SetVibrate(2);
             Sys.SetBeeper(1);
@@ -93,9 +93,9 @@ namespace AldeNix.Tests
             DeviceState.Set("barcode", "6901234567892");
 
             Assert.Equal(1, Scanner.Initilize());
-            Assert.Equal("6901234567892", Scanner.StartScan(ScanType.Beep));
+            Assert.Equal("6901234567892", Scanner.StartScan((ScanType)1));
             Assert.Equal("", Scanner.StartScanDim2(ScanType.None));
-            Assert.True(Scanner.SetScanBarcodeType(BarcodeType.Code128, true));
+            Assert.True(Scanner.SetScanBarcodeType((BarcodeType)14, true));
             Scanner.Deinitilize();
 
             Assert.Equal("SpScanPwrOn\nSpStartScan 6901234567892\nSpScanReminder 1\nSpStartScan (nothing)\nSpSetScanCode 14 1 0\nSpScanPwrOff\n",

@@ -37,7 +37,7 @@ namespace AldeNix.Tests
             }
         }
 
-        // J37: a power key on the device and a resume broadcast reach DeviceEvent.
+        // A power key on the device and a resume broadcast reach DeviceEvent.
         [Fact]
         public void PowerKeyAndResumeReachDeviceEvent()
         {
@@ -86,7 +86,7 @@ namespace AldeNix.Tests
             });
         }
 
-        // J38: the log file is opened, written with timed lines and closed.
+        // The log file is opened, written with timed lines and closed.
         [Fact]
         public void TraceWritesTimedLines()
         {
@@ -102,7 +102,7 @@ namespace AldeNix.Tests
             Assert.Contains("LOG FILE CLOSED", lines[2]);
         }
 
-        // J39: versions, numbers, power and types come from the device; LEDs, serial power and reboot go to it.
+        // Versions, numbers, power and types come from the device; LEDs, serial power and reboot go to it.
         [Fact]
         public void UtilMethodsReadAndDriveTheDevice()
         {
@@ -133,7 +133,7 @@ namespace AldeNix.Tests
             Assert.Contains("Reboot clean (cold)", log);
         }
 
-        // J34, J35: windows found by class and title, the device checked, a program started, the task bar hidden.
+        // Windows found by class and title, the device checked, a program started, the task bar hidden.
         [Fact]
         public void WinApiAndTaskBarWorkOnTheWindowList()
         {
@@ -162,7 +162,7 @@ namespace AldeNix.Tests
             public void OnMsgReceived(Message msg) { Msg = msg.Msg; }
         }
 
-        // J36: the keyboard hook is registered for the window, whose messages reach the handler.
+        // The keyboard hook is registered for the window, whose messages reach the handler.
         [Fact]
         public void LocalMsgWindowHooksKeysAndForwardsMessages()
         {

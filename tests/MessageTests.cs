@@ -19,7 +19,7 @@ namespace AldeNix.Tests
             public override void OnRFidTagNotify(uint id) { Tag = id; }
         }
 
-        // J9: a barcode notice sent to the handler's window makes the form fetch the scan.
+        // A barcode notice sent to the handler's window makes the form fetch the scan.
         [Fact]
         public void BarcodeNoticeFetchesTheScan()
         {
@@ -33,7 +33,7 @@ namespace AldeNix.Tests
             }
         }
 
-        // J9: an RFID notice reaches the form; other messages do not.
+        // An RFID notice reaches the form; other messages do not.
         [Fact]
         public void RfidNoticeReachesTheForm()
         {

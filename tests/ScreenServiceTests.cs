@@ -34,7 +34,7 @@ namespace AldeNix.Tests
             return Application.OpenForms.OfType<T>().LastOrDefault(f => !f.IsDisposed);
         }
 
-        // J1, J2, J6: a newer server version shows the update; a right login switches the palm's
+        // A newer server version shows the update; a right login switches the palm's
         // user, reads the standard and scan check, saves the new name and opens the main form.
         [Fact]
         public void LoginOpensTheMainForm()
@@ -71,7 +71,7 @@ namespace AldeNix.Tests
             }
         }
 
-        // J2: a wrong password shows the error and stays; an unchanged login name is not written.
+        // A wrong password shows the error and stays; an unchanged login name is not written.
         [Fact]
         public void WrongPasswordStaysOnTheLoginScreen()
         {
@@ -93,7 +93,7 @@ namespace AldeNix.Tests
             }
         }
 
-        // J1: the update label and download button only when the versions differ.
+        // The update label and download button only when the versions differ.
         [Fact]
         public void SameVersionShowsNoUpdate()
         {
@@ -107,7 +107,7 @@ namespace AldeNix.Tests
             }
         }
 
-        // J4: refresh reads app.xml again; exit leaves unattended mode and closes the screen.
+        // Refresh reads app.xml again; exit leaves unattended mode and closes the screen.
         [Fact]
         public void RefreshAndExitMenuItems()
         {
@@ -125,7 +125,7 @@ namespace AldeNix.Tests
             }
         }
 
-        // J5: the download button starts AutoUpdate.exe beside the program with X5_<version>$<address>.
+        // The download button starts AutoUpdate.exe beside the program with X5_<version>$<address>.
         [Fact]
         public void DownloadStartsTheUpdater()
         {
@@ -143,7 +143,7 @@ namespace AldeNix.Tests
             }
         }
 
-        // J8: the power test's service probe asks the service named in app.xml.
+        // The power test's service probe asks the service named in app.xml.
         [Fact]
         public void TestPowerProbesTheService()
         {
@@ -157,7 +157,7 @@ namespace AldeNix.Tests
             }
         }
 
-        // J7: a right user switches the palm's user; a wrong one shows the error.
+        // A right user switches the palm's user; a wrong one shows the error.
         [Fact]
         public void ChangeUserSwitchesThePalmsUser()
         {

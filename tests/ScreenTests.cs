@@ -8,7 +8,7 @@ namespace AldeNix.Tests
 {
     public class ScreenTests
     {
-        // J1 without the service: the title, the address line and the last login name from app.xml.
+        // Without the service: the title, the address line and the last login name from app.xml.
         [Fact]
         public void LoginScreenWithoutServiceSaysTheAddressCannotBeUsed()
         {
@@ -27,7 +27,7 @@ namespace AldeNix.Tests
             }
         }
 
-        // J10: the user is told what failed and where.
+        // The user is told what failed and where.
         [Fact]
         public void WebExceptionTellsWhatFailedAndWhere()
         {
@@ -36,7 +36,7 @@ namespace AldeNix.Tests
             Assert.Contains("btn_save_Click", text);
         }
 
-        // J8: the timer list runs only between start and stop, in unattended mode; force power on.
+        // The timer list runs only between start and stop, in unattended mode; force power on.
         [Fact]
         public void TestPowerTimerAndPowerState()
         {
@@ -59,7 +59,7 @@ namespace AldeNix.Tests
             }
         }
 
-        // J8: the shortcut file is written once, with the quoted program path.
+        // The shortcut file is written once, with the quoted program path.
         [Fact]
         public void ShortcutIsWrittenOnlyWhenMissing()
         {
@@ -69,7 +69,7 @@ namespace AldeNix.Tests
             Assert.Equal("37#\"/x/AldeNix.exe\"" + Environment.NewLine, File.ReadAllText(where));
         }
 
-        // J3: the address saved to app.xml; the client pointed at it.
+        // The address saved to app.xml; the client pointed at it.
         [Fact]
         public void ConfigFormSavesTheAddress()
         {

@@ -12,7 +12,7 @@ using Xunit;
 namespace AldeNix.Tests
 {
     /// <summary>
-    /// J22, J24, J25: the rules under the service client.
+    /// The rules under the service client.
     /// </summary>
     public class ServiceRuleTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 namespace AldeNix.Tests
 {
     /// <summary>
-    /// J11-J21, J23, J24: the service client against the stand-in, each test with a fresh copy of the data file.
+    /// The service client against the stand-in, each test with a fresh copy of the data file.
     /// </summary>
     public class ServiceTests : IDisposable
     {

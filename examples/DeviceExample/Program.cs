@@ -22,7 +22,7 @@ namespace DeviceExample
 
             Console.WriteLine("init: " + Sys.Initilize() + ", serial: " + Sys.SerialNumber());
             Scanner.Initilize();
-            string code = Scanner.StartScan(ScanType.Beep);
+            string code = Scanner.StartScan((ScanType)1);
             Console.WriteLine("scanned: " + (code.Length > 0 ? code : "(nothing)"));
             if (code.Length > 0)
                 Scanner.ScanSuccessSound(Scanner._scansoundtype);

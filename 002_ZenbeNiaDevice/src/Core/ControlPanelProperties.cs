@@ -5,13 +5,5 @@ namespace ZenbeNia.Device.Core
     /// </summary>
     public enum ControlPanelProperties
     {
-        Backlight = 0,
-        Power = 1,
-        Volume = 2,
-        DateTime = 3,
-        Network = 4,
-        Stylus = 5,
-        Keyboard = 6,
-        System = 7
     }
 }

@@ -1,14 +1,11 @@
 namespace ZenbeNia.Device.Scan
 {
     /// <summary>
-    /// 扫描后的提示方式 (passed to SpScanReminder; None gives none)
+    /// 扫描后的提示方式 (the number passed to SpScanReminder; None gives none)
     /// </summary>
     public enum ScanType
     {
-        None = 0,
-        Beep = 1,
-        Vibrate = 2,
-        BeepAndVibrate = 3
+        None = 0
     }
 
     /// <summary>
@@ -24,34 +21,9 @@ namespace ZenbeNia.Device.Scan
     }
 
     /// <summary>
-    /// 条码类型 (the codes of SpSetScanCode)
+    /// 条码类型 (the codes of SpSetScanCode, listed in Scanner.SetScanBarcodeType)
     /// </summary>
     public enum BarcodeType
     {
-        EAN8 = 1,
-        UPCE = 2,
-        UPCA = 3,
-        EAN13 = 4,
-        Interleaved2of5 = 5,
-        Industrial2of5 = 6,
-        Matrix2of5 = 7,
-        Standard2of5 = 8,
-        Bookland = 9,
-        Coupon = 10,
-        DatabarExpanded = 11,
-        Code39 = 12,
-        ISBTConcatenation = 13,
-        Code128 = 14,
-        UCCEAN128 = 15,
-        Codabar = 16,
-        MSI = 17,
-        Chinese2of5 = 18,
-        Code93 = 19,
-        DataMatrix = 20,
-        Databar = 21,
-        PDF417 = 22,
-        QRCodeModel2 = 23,
-        MicroPDF417 = 24,
-        MaxiCode = 25
     }
 }
