@@ -316,7 +316,7 @@ static void capture(void)
 }
 
 /* Decodes while the trigger key is held (any time when key is 0), up to ms milliseconds. */
-static int decode(int ms, unsigned char *msg, char *code_id, char *aim, char *modifier, int *length, int key)
+int decDecodeOnKey(int ms, unsigned char *msg, char *code_id, char *aim, char *modifier, int *length, int key)
 {
     char buf[MAX_MSG + 8];
     long start = now_ms();
@@ -355,11 +355,6 @@ static int decode(int ms, unsigned char *msg, char *code_id, char *aim, char *mo
     }
 }
 
-int decDecodeOnKey(int ms, unsigned char *msg, char *code_id, char *aim, char *modifier, int *length, int key)
-{
-    return decode(ms, msg, code_id, aim, modifier, length, key);
-}
-
 static int async_ms = -1;
 static long async_start;
 
@@ -378,7 +373,7 @@ int decGetAsyncDecodeResult(unsigned char *msg, char *code_id, char *aim, char *
 {
     long left = async_ms < 0 ? 0 : async_ms - (now_ms() - async_start);
     async_ms = -1;
-    return decode(left > 0 ? (int)left : 0, msg, code_id, aim, modifier, length, 0);
+    return decDecodeOnKey(left > 0 ? (int)left : 0, msg, code_id, aim, modifier, length, 0);
 }
 
 int decGetLastImageSize(short *c, short *r, int *size)
