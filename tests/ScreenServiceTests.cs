@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -155,6 +159,27 @@ namespace AldeNix.Tests
                 Assert.Equal(new[] { "服务器连接成功！" }, Screens.Run(() => Screens.Click(form, "btn_online")));
                 Assert.Equal("True", Screens.Get<Button>(form, "btn_online").Text);
             }
+            // A service that answers after 300 ms, as across an ordinary network, is reachable too.
+            TcpListener slow = new TcpListener(IPAddress.Loopback, 0);
+            slow.Start();
+            new Thread(() =>
+            {
+                using (TcpClient client = slow.AcceptTcpClient())
+                {
+                    NetworkStream stream = client.GetStream();
+                    stream.Read(new byte[4096], 0, 4096);
+                    Thread.Sleep(300);
+                    byte[] reply = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: 2\r\n\r\nok");
+                    stream.Write(reply, 0, reply.Length);
+                }
+            }) { IsBackground = true }.Start();
+            using (Screens.Settings("WebService", "127.0.0.1:" + ((IPEndPoint)slow.LocalEndpoint).Port))
+            using (TestPower form = new TestPower())
+            {
+                Screens.Run(form.Show);
+                Assert.Equal(new[] { "服务器连接成功！" }, Screens.Run(() => Screens.Click(form, "btn_online")));
+            }
+            slow.Stop();
         }
 
         // A right user switches the palm's user; a wrong one shows the error.

@@ -318,6 +318,7 @@ namespace AldeNix
 					MainForm mainForm = new MainForm();
 					mainForm.Lf = this;  
 					mainForm.Show();
+					Cursor.Current = Cursors.Default;
 				}
 			}  
 			catch (Exception ex)

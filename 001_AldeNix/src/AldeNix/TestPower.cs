@@ -145,15 +145,18 @@ namespace AldeNix
             try
             {
                 HttpWebRequest HttpWebRequest1 = (HttpWebRequest)System.Net.WebRequest.Create(ServiceUrl);//创建Web访问对象                
-                // Timeout is in milliseconds, so GetResponse gets 30 ms before it throws and the
+                // Timeout is in milliseconds: GetResponse gets 30 s before it throws and the
                 // catch reports no response.
-                HttpWebRequest1.Timeout = 30;
-                WebResponse HttpWebResponse1 = HttpWebRequest1.GetResponse();//获取HTTP响应
-                Stream s = HttpWebResponse1.GetResponseStream();//获取相应的数据流
-                Encoding code = Encoding.GetEncoding("gb2312");
-                StreamReader sr = new StreamReader(s, code);
-                string html = sr.ReadToEnd();
-                sr.Close();
+                HttpWebRequest1.Timeout = 30000;
+                string html;
+                using (WebResponse HttpWebResponse1 = HttpWebRequest1.GetResponse())//获取HTTP响应
+                {
+                    Stream s = HttpWebResponse1.GetResponseStream();//获取相应的数据流
+                    Encoding code = Encoding.GetEncoding("gb2312");
+                    StreamReader sr = new StreamReader(s, code);
+                    html = sr.ReadToEnd();
+                    sr.Close();
+                }
                 if (html != "")
                 {
                     MessageBox.Show("服务器连接成功！", "提示");
