@@ -1,6 +1,9 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Honeywell.DataCollection.Decoding;
 using Honeywell.DataCollection.WinCE.Common;
@@ -55,6 +58,34 @@ namespace AldeNix.Tests
                 dc.ScanBarcode();
                 Assert.Equal(Result.RESULT_ERR_NODECODE, got.rResult);
                 Assert.Equal("Ab1", dc.Text);
+            }
+        }
+
+        // Under a multi-byte code page a barcode has fewer characters than bytes; each character is typed once.
+        [Fact]
+        public void MultiByteBarcodeIsTypedByCharacter()
+        {
+            CultureInfo ui = Thread.CurrentThread.CurrentUICulture;
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo("zh-CN");
+            try
+            {
+                using (DecodeControl dc = new DecodeControl())
+                {
+                    DeviceState.Reset();
+                    dc.AutoSounds = false;
+                    dc.VirtualKeyMode = true;
+                    dc.TriggerKey = TriggerKeyEnum.TK_NONE;
+                    DecodeBase.DecodeMsg got = new DecodeBase.DecodeMsg();
+                    dc.DecodeEvent += (s, e) => got = e.DecodeResults;
+                    File.WriteAllBytes(Path.Combine(DeviceState.Dir, "barcode"), Encoding.GetEncoding(936).GetBytes("箱A"));
+                    dc.ScanBarcode();
+                    Assert.Equal("箱A", got.pchMessage);
+                    Assert.Contains("keybd_event 0x41 down", DeviceState.Log);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = ui;
             }
         }
 

@@ -153,7 +153,7 @@ namespace Honeywell.DataCollection.Decoding
 
 		protected override void Dispose(bool disposing)
 		{
-			if (trace != null)
+			if (trace != null && nInstances == 0)
 				trace.Close();
 
 			if (bIqData != null)
@@ -244,18 +244,16 @@ namespace Honeywell.DataCollection.Decoding
 						//if the file doesn't exist, create it
 						if (!File.Exists(savedFilename))
 						{
-							Stream myStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
-							int streamLen = (int)myStream.Length;
-							Byte[] m_Data = new Byte[streamLen];
-							myStream.Read(m_Data, 0, streamLen);
+							using (Stream myStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName))
+							{
+								int streamLen = (int)myStream.Length;
+								Byte[] m_Data = new Byte[streamLen];
+								myStream.Read(m_Data, 0, streamLen);
 
-							//Write wav File.
-							FileStream fileWav = new FileStream(savedFilename, FileMode.Create);
-							fileWav.Write(m_Data, 0, streamLen);
-							fileWav.Close();
-
-							//close resource file.
-							myStream.Close();
+								//Write wav File.
+								using (FileStream fileWav = new FileStream(savedFilename, FileMode.Create))
+									fileWav.Write(m_Data, 0, streamLen);
+							}
 						}
 					}
 				}
@@ -739,12 +737,14 @@ namespace Honeywell.DataCollection.Decoding
 				int iImageSize = 0;
 				Honeywell.DataCollection.Decoding.LastImageAttributes iAttr = new Honeywell.DataCollection.Decoding.LastImageAttributes();
 
-				Image imgIqImageData = this.GetLastImage(ref iImageSize, iAttr);
-				if (imgIqImageData == null)
+				using (Image imgIqImageData = this.GetLastImage(ref iImageSize, iAttr))
 				{
-					throw new Honeywell.DataCollection.Decoding.DecodeException(Honeywell.DataCollection.Decoding.Result.RESULT_ERR_NOIMAGE);
+					if (imgIqImageData == null)
+					{
+						throw new Honeywell.DataCollection.Decoding.DecodeException(Honeywell.DataCollection.Decoding.Result.RESULT_ERR_NOIMAGE);
+					}
+					imgIqImageData.Save(szFileName, libImageFormat);
 				}
-				imgIqImageData.Save(szFileName, libImageFormat);
 			}
 			catch (System.IO.IOException ex)
 			{

@@ -297,6 +297,8 @@ namespace Honeywell.DataCollection.Decoding
 
 		public bool SendVirtualKeys(uint bAsc)
 		{
+			if (bAsc >= AscToVK.Length)
+				return false;
 			int shft = 0;
 			int caps = GetKeyState(0x14) & 0x01;
 			switch (AscToVK[bAsc].Shift)

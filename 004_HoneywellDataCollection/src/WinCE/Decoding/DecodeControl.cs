@@ -564,7 +564,7 @@ namespace Honeywell.DataCollection.WinCE.Decoding
 			IntPtr hWnd = (IntPtr)VirtualKeyDest;
             if (VirtualKeyMode)
             {
-                for (int i = 0; i < pDecodeMsg.nLength; ++i)
+                for (int i = 0; i < pDecodeMsg.pchMessage.Length; ++i)
                 {
                     if (hWnd != IntPtr.Zero)
                     {

@@ -188,7 +188,7 @@ namespace Honeywell.DataCollection.Decoding
                 // Get Min and Max
                 int max = 0;
                 int min = 0;
-                DecodeDefs.decReadSymbologyMinMaxRange(m_symId, ref min, ref max);
+                GetMinMaxRange(ref min, ref max);
 
                 if(value < min || value > max)
                 {
@@ -211,7 +211,7 @@ namespace Honeywell.DataCollection.Decoding
                 // Get Min and Max
                 int max = 0;
                 int min = 0;
-                DecodeDefs.decReadSymbologyMinMaxRange(m_symId, ref min, ref max);
+                GetMinMaxRange(ref min, ref max);
 
                 if(value < min || value > max)
                 {
