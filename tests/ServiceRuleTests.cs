@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using PrivaLia;
+using SmartInterFace_BLL;
 using SmartInterFace_BLL.Base_WR;
 using SmartInterFace_BLL.BLL;
 using telbenix.common;
@@ -60,6 +61,8 @@ namespace AldeNix.Tests
         {
             Assert.Null(HttpService.GetUrlDataTable<pub_datacontentMod>(ServiceFixture.OneReply("  ")));
             Assert.Equal(0, HttpService.GetUrlDataTable<pub_datacontentMod>(ServiceFixture.OneReply("[]")).Rows.Count);
+            Utility.WebServiceUrl = ServiceFixture.OneReply("");
+            Assert.Null(new CheckStockInfo().BillDetial("G900", "01"));
         }
 
         [Fact]
@@ -84,7 +87,7 @@ namespace AldeNix.Tests
             dt.Columns.Add("s", typeof(string));
             dt.Rows.Add(1, "x");
             dt.Rows.Add(2, DBNull.Value);
-            Assert.Equal("{[{\"n\":1,\"s\":\"x\"},{\"n\":2,\"s\":null}]}", JsonDal.DT2JSON(dt));
+            Assert.Equal("[{\"n\":1,\"s\":\"x\"},{\"n\":2,\"s\":null}]", JsonDal.DT2JSON(dt));
         }
 
         [Fact]

@@ -118,11 +118,12 @@ namespace AldeNix.Tests
             Assert.True(check.CheckNewhouseCode("B0101", "01"));
             Assert.Equal("1", check.MoveWare("F1003", "B0101", "admin", "PDA01", "01"));
             Assert.Equal("B0101", Cell(new SearchInfo().SerchbyFittingCoding("F1003", "01"), 0, "warehouse"));
-            Assert.Equal("1", check.UpdateCheckStatus("W1", Utility.checkWareHousefitstatus.valid, "PDA01", "admin", "ok", "30"));
+            Assert.Equal("1", check.UpdateCheckStatus("W1", Utility.checkWareHousefitstatus.valid, "PDA01", "admin", "box #3 & lid", "30"));
             Assert.Equal("1", check.SaveTaskCheckWareHouse("W1", "PDA01", "admin"));
             DataTable left = check.GetCheckWareHouse("PDA01", Utility.checkWareHouseType.All);
             Assert.Equal("W2", Cell(left, 0, "serial"));
             Assert.Equal("B0101", Cell(left, 0, "newwarehouse"));
+            Assert.Contains("\"wareremark\": \"box #3 & lid\"", File.ReadAllText(service.DataFile));
             Assert.Contains("\"waremaxcount\": \"30\"", File.ReadAllText(service.DataFile));
         }
 

@@ -103,7 +103,8 @@ namespace PDAService
                 case "GetTaskCount":
                     return new JArray(TaskCount(palmno));
                 case "SysTaskConnect":
-                    string[] tables = TaskTables(q("moditype"));
+                    // status 2: the task was received; 0 (also a WCF int left out): not received, it stays new
+                    string[] tables = q("status") == "2" ? TaskTables(q("moditype")) : new string[0];
                     return Done(tables.Sum(t => Set(Rows(t, "serial", q("serial"), "palmno", palmno, "status", "0"), "status", "1")));
                 case "StockTask":
                     return Open(Rows("pdtasks", "palmno", palmno, "depid", q("depid"), "pdtype", "2")).Count.ToString();

@@ -22,7 +22,7 @@ namespace wcfJson
             StringBuilder sb = new StringBuilder();
             if (dt != null)
             {
-                sb.Append("{[");
+                sb.Append('[');
                 for (int row = 0; row < dt.Rows.Count; row++)
                 {
                     sb.Append('{');
@@ -44,7 +44,7 @@ namespace wcfJson
                         sb.Append('}');
                     }
                 }
-                sb.Append("]}");
+                sb.Append(']');
             }
             return sb.ToString();
         }
@@ -75,11 +75,11 @@ namespace wcfJson
             }
             if (typeName == "System.Double")
             {
-                return ((double)jobj).ToString();
+                return ((double)jobj).ToString(CultureInfo.InvariantCulture);
             }
             if (typeName == "System.Decimal")
             {
-                return ((decimal)jobj).ToString();
+                return ((decimal)jobj).ToString(CultureInfo.InvariantCulture);
             }
             if (typeName == "System.Byte")
             {

@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using telbenix.common;
 
@@ -30,7 +31,7 @@ namespace SmartInterFace_BLL.BLL
         public DataTable GetBoxCountByNo(string packboxno)
         {
             //拼写Url地址
-            string GetUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetBoxCountByNo?packboxno=" + packboxno;
+            string GetUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetBoxCountByNo?packboxno=" + EscapeQueryValue(packboxno);
 
             return HttpService.GetUrlDataTable<PrivaLia.CheckPudInfoMod>(GetUrl);
         }
@@ -57,7 +58,7 @@ namespace SmartInterFace_BLL.BLL
         public string UpdateBoxCountByNo(string packboxno)
         {
             //拼写Url地址
-            string GetUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/UpdateBoxCountByNo?packboxno=" + packboxno;
+            string GetUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/UpdateBoxCountByNo?packboxno=" + EscapeQueryValue(packboxno);
 
             return HttpService.GetUrlString(GetUrl);
         }
@@ -88,7 +89,7 @@ namespace SmartInterFace_BLL.BLL
         public string updatesend_AddtoSendbatch(int sendboxserial, string sendbatchno, string addcarriage, string loginid)
         {
             //拼写Url地址
-            string GetUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/updatesend_AddtoSendbatch?sendboxserial=" + sendboxserial + "&sendbatchno=" + sendbatchno + "&addcarriage=" + addcarriage + "&loginid=" + loginid + "";
+            string GetUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/updatesend_AddtoSendbatch?sendboxserial=" + sendboxserial + "&sendbatchno=" + EscapeQueryValue(sendbatchno) + "&addcarriage=" + EscapeQueryValue(addcarriage) + "&loginid=" + EscapeQueryValue(loginid) + "";
             return HttpService.GetUrlString(GetUrl);
         }
         #endregion
@@ -108,5 +109,10 @@ namespace SmartInterFace_BLL.BLL
             return HttpService.GetUrlBool(GetUrl);
         }
         #endregion
+
+        private static string EscapeQueryValue(string value)
+        {
+            return Uri.EscapeDataString(value ?? "");
+        }
     }
 }

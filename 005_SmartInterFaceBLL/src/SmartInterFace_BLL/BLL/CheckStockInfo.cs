@@ -43,7 +43,8 @@ namespace SmartInterFace_BLL.BLL
             string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/BillDetial?buyno=" + buyno + "&depid=" + depid;
 
             DataTable dt = HttpService.GetUrlDataTable<PrivaLia.TallyingBillDetailMod>(ResultBuyDealUrl);
-            dt.TableName = "Table";
+            if (dt != null)
+                dt.TableName = "Table";
             return dt;
         }
         /// <summary>

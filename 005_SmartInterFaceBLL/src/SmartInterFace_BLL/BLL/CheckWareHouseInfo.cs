@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using telbenix.common;
 
@@ -29,8 +30,8 @@ namespace SmartInterFace_BLL.BLL
         {
             int fits = (int)fitstatus;
             //拼写Url地址
-            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/UpdateCheckStatus?serial=" + serial + "&fitstatus=" +
-            fits + "&palmno=" + palmno + "&loginid=" + loginid + "&remark=" + remark + "&maxcount=" + maxcount;
+            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/UpdateCheckStatus?serial=" + EscapeQueryValue(serial) + "&fitstatus=" +
+            fits + "&palmno=" + EscapeQueryValue(palmno) + "&loginid=" + EscapeQueryValue(loginid) + "&remark=" + EscapeQueryValue(remark) + "&maxcount=" + EscapeQueryValue(maxcount);
 
             return HttpService.GetUrlString(ResultBuyDealUrl);
         }
@@ -86,5 +87,10 @@ namespace SmartInterFace_BLL.BLL
             return HttpService.GetUrlString(ResultBuyDealUrl);
         }
         #endregion
+
+        private static string EscapeQueryValue(string value)
+        {
+            return Uri.EscapeDataString(value ?? "");
+        }
     }
 }

@@ -28,7 +28,7 @@ namespace SmartInterFace_BLL.BLL
         public string SysTaskConnect(Utility.Moditype moditype, string serial, string palmno, Utility.IsTaskRecv status)
         {
             string url = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/SysTaskConnect?moditype=" + (int)moditype + "&palmno=" + EscapeQueryValue(palmno)
-                + "&serial=" + EscapeQueryValue(serial) + "";
+                + "&serial=" + EscapeQueryValue(serial) + "&status=" + (int)status;
 
             return HttpService.GetUrlString(url);
         }

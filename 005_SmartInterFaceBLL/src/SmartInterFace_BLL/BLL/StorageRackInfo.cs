@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using telbenix.common;
 
@@ -16,7 +17,7 @@ namespace SmartInterFace_BLL.BLL
         {
             //拼写Url地址
             string GetUrl = Utility.WebServiceUrl + "Pelvalio_PutAway_PDAService.svc/GetPutStorageRackData?palmno="
-                + palmno + "&longinID=" + longinID;
+                + EscapeQueryValue(palmno) + "&longinID=" + EscapeQueryValue(longinID);
 
             return HttpService.GetUrlDataTable<PrivaLia.PutAwayMod>(GetUrl);
         }
@@ -33,8 +34,8 @@ namespace SmartInterFace_BLL.BLL
         public string UpdataCountOnsale(string serial, string dealcount,string palmno,string loginid)
         {
             //拼写Url地址
-            string GetUrl = Utility.WebServiceUrl + "Pelvalio_PutAway_PDAService.svc/UpdataCountOnsale?serial=" + serial + "&dealcount=" + dealcount
-                + "&palmno=" + palmno + "&loginid=" + loginid;
+            string GetUrl = Utility.WebServiceUrl + "Pelvalio_PutAway_PDAService.svc/UpdataCountOnsale?serial=" + EscapeQueryValue(serial) + "&dealcount=" + EscapeQueryValue(dealcount)
+                + "&palmno=" + EscapeQueryValue(palmno) + "&loginid=" + EscapeQueryValue(loginid);
 
             return HttpService.GetUrlString(GetUrl);
         }
@@ -46,12 +47,17 @@ namespace SmartInterFace_BLL.BLL
         public string SavaOnsale(string serial)
         {
             //拼写Url地址
-            string GetUrl = Utility.WebServiceUrl + "Pelvalio_PutAway_PDAService.svc/SavaOnsale?serial=" + serial;
+            string GetUrl = Utility.WebServiceUrl + "Pelvalio_PutAway_PDAService.svc/SavaOnsale?serial=" + EscapeQueryValue(serial);
 
             return HttpService.GetUrlString(GetUrl);
         }
 
         #endregion
         #endregion
+
+        private static string EscapeQueryValue(string value)
+        {
+            return Uri.EscapeDataString(value ?? "");
+        }
     }
 }

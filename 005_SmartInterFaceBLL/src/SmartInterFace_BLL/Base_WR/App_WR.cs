@@ -172,6 +172,7 @@ namespace SmartInterFace_BLL.Base_WR
                 strlog += "<xml name=\"股票行情\" code=\"stockmarket\"></xml>";
                 strlog += "</rights>";
                 strlog += "</root>";
+                ssw.Write(strlog);
                 if (ssw != null)
                 {
                     // Each stream is set to null after closing so the finally block does not close
