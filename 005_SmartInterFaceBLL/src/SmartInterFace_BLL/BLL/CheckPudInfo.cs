@@ -18,7 +18,7 @@ namespace SmartInterFace_BLL.BLL
         public DataTable GetSendbatch(string senddep)
         {
             //拼写Url地址
-            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetSendbatch?senddep=" + senddep;
+            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetSendbatch?senddep=" + EscapeQueryValue(senddep);
 
             return HttpService.GetUrlDataTable<PrivaLia.CheckPudInfoMod>(ResultBuyDealUrl);
 
@@ -45,7 +45,7 @@ namespace SmartInterFace_BLL.BLL
         public DataTable GetBoxCountByNoCheck(string unitesendboxserial,string sendboxserial)
         {
             //拼写Url地址
-            string GetUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetBoxCountByNoCheck?unitesendboxserial=" + unitesendboxserial + "&sendboxserial=" + sendboxserial;
+            string GetUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetBoxCountByNoCheck?unitesendboxserial=" + EscapeQueryValue(unitesendboxserial) + "&sendboxserial=" + EscapeQueryValue(sendboxserial);
 
             return HttpService.GetUrlDataTable<PrivaLia.CheckPudInfoMod>(GetUrl);
         }
@@ -71,7 +71,7 @@ namespace SmartInterFace_BLL.BLL
         public DataTable GetboxCountByTow(string unitesendboxserial)
         {
             //拼写Url地址
-            string GetUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetboxCountByTow?unitesendboxserial=" + unitesendboxserial;
+            string GetUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetboxCountByTow?unitesendboxserial=" + EscapeQueryValue(unitesendboxserial);
 
             return HttpService.GetUrlDataTable<PrivaLia.CheckPudInfoMod>(GetUrl);
         }

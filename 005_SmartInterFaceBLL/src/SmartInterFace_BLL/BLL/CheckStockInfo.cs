@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using telbenix.common;
 
@@ -14,7 +15,7 @@ namespace SmartInterFace_BLL.BLL
         public DataTable CheckStockBill(string depid)
         {
             //拼写Url地址
-            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/CheckStockBill?depid=" + depid;
+            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/CheckStockBill?depid=" + EscapeQueryValue(depid);
 
             return HttpService.GetUrlDataTable<PrivaLia.TallyingBillMod>(ResultBuyDealUrl);
         }
@@ -26,7 +27,7 @@ namespace SmartInterFace_BLL.BLL
         public DataTable CheckStockBillPro(string depid)
         {
             //拼写Url地址
-            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/CheckStockBill?depid=" + depid;
+            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/CheckStockBill?depid=" + EscapeQueryValue(depid);
 
             return HttpService.GetUrlDataTable<PrivaLia.TallyingBillMod>(ResultBuyDealUrl);
         }
@@ -40,7 +41,7 @@ namespace SmartInterFace_BLL.BLL
         public DataTable BillDetial(string buyno, string depid)
         {
             //拼写Url地址
-            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/BillDetial?buyno=" + buyno + "&depid=" + depid;
+            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/BillDetial?buyno=" + EscapeQueryValue(buyno) + "&depid=" + EscapeQueryValue(depid);
 
             DataTable dt = HttpService.GetUrlDataTable<PrivaLia.TallyingBillDetailMod>(ResultBuyDealUrl);
             if (dt != null)
@@ -55,7 +56,7 @@ namespace SmartInterFace_BLL.BLL
         public DataTable BillDetialPro(string Accid, string depid)
         {
             //拼写Url地址
-            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/BillDetialPro?Accid=" +Accid + "&depid=" + depid;
+            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/BillDetialPro?Accid=" +EscapeQueryValue(Accid) + "&depid=" + EscapeQueryValue(depid);
 
             return HttpService.GetUrlDataTable<PrivaLia.TallyingBillDetailMod>(ResultBuyDealUrl);
         }
@@ -67,7 +68,7 @@ namespace SmartInterFace_BLL.BLL
         /// <returns></returns>
         public void inventory(string buyserial,string buyno,string checkedcount,string LoginID)
         {
-            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/inventory?buyserial=" +buyserial+"&buyno="+buyno+"&checkedcount="+checkedcount+ "&LoginID=" + LoginID;
+            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/inventory?buyserial=" +EscapeQueryValue(buyserial)+"&buyno="+EscapeQueryValue(buyno)+"&checkedcount="+EscapeQueryValue(checkedcount)+ "&LoginID=" + EscapeQueryValue(LoginID);
 
             HttpService.GetUrlString(ResultBuyDealUrl);
         }
@@ -82,10 +83,15 @@ namespace SmartInterFace_BLL.BLL
         public bool InventoryProving(string BuySerial, int checkdcount)
         {
             //拼写Url地址
-            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/InventoryProving?BuySerial=" + BuySerial + "&checkdcount=" + checkdcount;
+            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/InventoryProving?BuySerial=" + EscapeQueryValue(BuySerial) + "&checkdcount=" + checkdcount;
 
             return HttpService.GetUrlBool(ResultBuyDealUrl);
         }
         #endregion
+
+        private static string EscapeQueryValue(string value)
+        {
+            return Uri.EscapeDataString(value ?? "");
+        }
     }
 }

@@ -11,7 +11,7 @@ namespace SmartInterFace_BLL.BLL
         {
             int StType = (int)SiftType;
             //拼写Url地址
-            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetCheckWareHouse?PalmNo=" + palmno + "&SiftType=" + StType;
+            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetCheckWareHouse?PalmNo=" + EscapeQueryValue(palmno) + "&SiftType=" + StType;
 
             return HttpService.GetUrlDataTable<PrivaLia.CheckWarehouseMod>(ResultBuyDealUrl);
         }
@@ -50,8 +50,8 @@ namespace SmartInterFace_BLL.BLL
         public string MoveWare(string fittingscoding, string newwarehouse, string loginid, string palmno,string depid)
         {
             //拼写Url地址
-            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/MoveWare?fittingscoding=" + fittingscoding + "&newwarehouse="
-                + newwarehouse + "&loginid=" + loginid + "&palmno=" + palmno+"&depid="+depid;
+            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/MoveWare?fittingscoding=" + EscapeQueryValue(fittingscoding) + "&newwarehouse="
+                + EscapeQueryValue(newwarehouse) + "&loginid=" + EscapeQueryValue(loginid) + "&palmno=" + EscapeQueryValue(palmno)+"&depid="+EscapeQueryValue(depid);
 
             return HttpService.GetUrlString(ResultBuyDealUrl);
         }
@@ -64,7 +64,7 @@ namespace SmartInterFace_BLL.BLL
         public bool CheckNewhouseCode(string newwarehouse,string depid)
         {
             //拼写Url地址
-            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/CheckNewhouseCode?newwarehouse=" + newwarehouse+"&depid="+depid;
+            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/CheckNewhouseCode?newwarehouse=" + EscapeQueryValue(newwarehouse)+"&depid="+EscapeQueryValue(depid);
 
             return HttpService.GetUrlBool(ResultBuyDealUrl);
         }
@@ -82,7 +82,7 @@ namespace SmartInterFace_BLL.BLL
         {
 
             //拼写Url地址
-            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/SaveTaskCheckWareHouse?serial=" + serial + "&palmno=" + palmno + "&loginid=" + loginid;
+            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/SaveTaskCheckWareHouse?serial=" + EscapeQueryValue(serial) + "&palmno=" + EscapeQueryValue(palmno) + "&loginid=" + EscapeQueryValue(loginid);
 
             return HttpService.GetUrlString(ResultBuyDealUrl);
         }

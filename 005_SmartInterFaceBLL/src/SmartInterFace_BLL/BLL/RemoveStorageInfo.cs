@@ -4,6 +4,7 @@
  * calls return the reply text with its quotes removed.
  */
 using PrivaLia;
+using System;
 using System.Data;
 using telbenix.common;
 
@@ -21,7 +22,7 @@ namespace SmartInterFace_BLL.BLL
         /// <returns></returns>
         public DataTable GetRemoveStorage(string palmno, Utility.TaskType pdtype)
         {
-            string url = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetRemoveStorage?PalmNo=" + palmno;
+            string url = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetRemoveStorage?PalmNo=" + EscapeQueryValue(palmno);
             return HttpService.GetUrlDataTable<MoveWarehouseMod>(url);
         }
 
@@ -35,7 +36,7 @@ namespace SmartInterFace_BLL.BLL
             // The 0 or 1 result is simply whatever text the service returns. For example, a JSON
             // reply "1" arrives as 1 once the quotes are stripped, and nothing here converts it to
             // a number.
-            string url = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/SaveRemoveCount?serial=" + serial + "&Ismove=" + Ismove + "&palmno=" + palmno + "&loginid=" + loginid;
+            string url = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/SaveRemoveCount?serial=" + EscapeQueryValue(serial) + "&Ismove=" + Ismove + "&palmno=" + EscapeQueryValue(palmno) + "&loginid=" + EscapeQueryValue(loginid);
             return HttpService.GetUrlString(url);
         }
 
@@ -49,8 +50,13 @@ namespace SmartInterFace_BLL.BLL
         {
             // Saves every task for one login and handheld in a single request, while
             // SaveRemoveCount saves one serial at a time.
-            string url = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/SaveAllRemoveTask?LoginId=" + LoginId + "&PalmNo=" + PalmNo;
+            string url = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/SaveAllRemoveTask?LoginId=" + EscapeQueryValue(LoginId) + "&PalmNo=" + EscapeQueryValue(PalmNo);
             return HttpService.GetUrlString(url);
+        }
+
+        private static string EscapeQueryValue(string value)
+        {
+            return Uri.EscapeDataString(value ?? "");
         }
     }
 }

@@ -4,6 +4,7 @@
  * come from the model type given. Utility.WebServiceUrl must be set before any call.
  */
 using PrivaLia;
+using System;
 using System.Data;
 using telbenix.common;
 
@@ -26,7 +27,7 @@ namespace SmartInterFace_BLL.BLL
         {
             // Arguments go into the query string exactly as given, with no escaping. The bool is
             // written by its ToString form, True or False.
-            string url = Utility.WebServiceUrl+ "Pelvalio_Android_PDAService.svc/SearchByWareCode?WarehouseCode=" + WarehouseCode + "&depid=" + depid + "&Isinventory=" + Isinventory;
+            string url = Utility.WebServiceUrl+ "Pelvalio_Android_PDAService.svc/SearchByWareCode?WarehouseCode=" + EscapeQueryValue(WarehouseCode) + "&depid=" + EscapeQueryValue(depid) + "&Isinventory=" + Isinventory;
             // Returns null when the service sends an empty body; otherwise the table has one row
             // per SearchInfoMod.
             return HttpService.GetUrlDataTable<SearchInfoMod>(url);
@@ -39,7 +40,7 @@ namespace SmartInterFace_BLL.BLL
         /// <returns></returns>
         public DataTable SerchbyFittingCoding(string fittingscoding, string depid)
         {
-            string url = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/SerchbyFittingCoding?fittingscoding=" + fittingscoding+"&depid="+depid;
+            string url = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/SerchbyFittingCoding?fittingscoding=" + EscapeQueryValue(fittingscoding)+"&depid="+EscapeQueryValue(depid);
             // Columns here come from MoveWarehouseMod, not SearchInfoMod, so this table has a
             // different shape from the bin lookup.
             return HttpService.GetUrlDataTable<MoveWarehouseMod>(url);
@@ -52,7 +53,7 @@ namespace SmartInterFace_BLL.BLL
         /// <returns></returns>
         public DataTable GetCheckTaskDataByPalm(string PalmNo)
         {
-            string url = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetCheckTaskDataByPalm?PalmNo=" + PalmNo;
+            string url = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetCheckTaskDataByPalm?PalmNo=" + EscapeQueryValue(PalmNo);
             DataTable dt = HttpService.GetUrlDataTable<SearchInfoMod>(url);
             // GetUrlDataTable returns null on an empty reply, so the check must come before the
             // table is named "Table".
@@ -60,6 +61,11 @@ namespace SmartInterFace_BLL.BLL
                 dt.TableName = "Table";
             return dt;
 
+        }
+
+        private static string EscapeQueryValue(string value)
+        {
+            return Uri.EscapeDataString(value ?? "");
         }
     }
 }
