@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using telbenix.common;
 
@@ -17,7 +18,7 @@ namespace SmartInterFace_BLL.BLL
         public DataTable GetSendbatch(string senddep)
         {
             //拼写Url地址
-            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetSendbatch?senddep=" + senddep;
+            string ResultBuyDealUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetSendbatch?senddep=" + EscapeQueryValue(senddep);
 
             return HttpService.GetUrlDataTable<PrivaLia.CheckPudInfoMod>(ResultBuyDealUrl);
 
@@ -30,7 +31,7 @@ namespace SmartInterFace_BLL.BLL
         public DataTable GetBoxCountByNo(string packboxno)
         {
             //拼写Url地址
-            string GetUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetBoxCountByNo?packboxno=" + packboxno;
+            string GetUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetBoxCountByNo?packboxno=" + EscapeQueryValue(packboxno);
 
             return HttpService.GetUrlDataTable<PrivaLia.CheckPudInfoMod>(GetUrl);
         }
@@ -44,7 +45,7 @@ namespace SmartInterFace_BLL.BLL
         public DataTable GetBoxCountByNoCheck(string unitesendboxserial,string sendboxserial)
         {
             //拼写Url地址
-            string GetUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetBoxCountByNoCheck?unitesendboxserial=" + unitesendboxserial + "&sendboxserial=" + sendboxserial;
+            string GetUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetBoxCountByNoCheck?unitesendboxserial=" + EscapeQueryValue(unitesendboxserial) + "&sendboxserial=" + EscapeQueryValue(sendboxserial);
 
             return HttpService.GetUrlDataTable<PrivaLia.CheckPudInfoMod>(GetUrl);
         }
@@ -57,7 +58,7 @@ namespace SmartInterFace_BLL.BLL
         public string UpdateBoxCountByNo(string packboxno)
         {
             //拼写Url地址
-            string GetUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/UpdateBoxCountByNo?packboxno=" + packboxno;
+            string GetUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/UpdateBoxCountByNo?packboxno=" + EscapeQueryValue(packboxno);
 
             return HttpService.GetUrlString(GetUrl);
         }
@@ -70,7 +71,7 @@ namespace SmartInterFace_BLL.BLL
         public DataTable GetboxCountByTow(string unitesendboxserial)
         {
             //拼写Url地址
-            string GetUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetboxCountByTow?unitesendboxserial=" + unitesendboxserial;
+            string GetUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/GetboxCountByTow?unitesendboxserial=" + EscapeQueryValue(unitesendboxserial);
 
             return HttpService.GetUrlDataTable<PrivaLia.CheckPudInfoMod>(GetUrl);
         }
@@ -88,7 +89,7 @@ namespace SmartInterFace_BLL.BLL
         public string updatesend_AddtoSendbatch(int sendboxserial, string sendbatchno, string addcarriage, string loginid)
         {
             //拼写Url地址
-            string GetUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/updatesend_AddtoSendbatch?sendboxserial=" + sendboxserial + "&sendbatchno=" + sendbatchno + "&addcarriage=" + addcarriage + "&loginid=" + loginid + "";
+            string GetUrl = Utility.WebServiceUrl + "Pelvalio_Android_PDAService.svc/updatesend_AddtoSendbatch?sendboxserial=" + sendboxserial + "&sendbatchno=" + EscapeQueryValue(sendbatchno) + "&addcarriage=" + EscapeQueryValue(addcarriage) + "&loginid=" + EscapeQueryValue(loginid) + "";
             return HttpService.GetUrlString(GetUrl);
         }
         #endregion
@@ -108,5 +109,10 @@ namespace SmartInterFace_BLL.BLL
             return HttpService.GetUrlBool(GetUrl);
         }
         #endregion
+
+        private static string EscapeQueryValue(string value)
+        {
+            return Uri.EscapeDataString(value ?? "");
+        }
     }
 }
