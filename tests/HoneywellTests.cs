@@ -13,13 +13,13 @@ namespace AldeNix.Tests
 {
     public class HoneywellTests
     {
-        // Starts a monitor on all events, runs the body with the events it raises, stops it.
-        static void Monitor(Action<Func<DeviceEventMsg>> body)
+        // Starts a monitor on the listed events (all by default), runs the body with the events it raises, stops it.
+        static void Monitor(Action<Func<DeviceEventMsg>> body, PDTEventList list = null)
         {
             var seen = new BlockingCollection<DeviceEventMsg>();
             var win = new NotificationWindow(null);
             win.DeviceEvent += (s, e) => seen.Add(e.DeviceResults);
-            win.StartEventMonitor(new PDTEventList(true));
+            win.StartEventMonitor(list ?? new PDTEventList(true));
             Thread.Sleep(300);
             try
             {
@@ -69,6 +69,20 @@ namespace AldeNix.Tests
                     Assert.Equal(expect[i], next().type);
                 }
             });
+        }
+
+        // Events and broadcasts of a kind left out of the list raise nothing.
+        [Fact]
+        public void UnlistedEventsRaiseNothing()
+        {
+            var list = new PDTEventList(true) { systemEventPowerKey = false, systemEventPowerBroadcast = false };
+            Monitor(next =>
+            {
+                DeviceState.Set("power", "RESUME");
+                Thread.Sleep(1000);
+                DeviceState.Set("events", "PowerKeyNotifyEvent\nHHPBattData");
+                Assert.Equal(PDTEventType.EVENT_BATTERY_CHANGED, next().type);
+            }, list);
         }
 
         // QueueThread skips short messages and keeps reading after its read timeouts.
@@ -154,6 +168,17 @@ namespace AldeNix.Tests
             Assert.Contains("ShowWindow HHTaskBar 0", log);
             Assert.Contains("SetWorkArea 0 0 240 320", log);
             new TaskBar().SetTaskBarState(TaskBar.TaskBarStates.SHFS_SHOWTASKBAR);
+        }
+
+        // The search goes on past a window with many children, and finds nothing where nothing matches.
+        [Fact]
+        public void GetWindowHandleSearchesPastManyWindows()
+        {
+            Func<string, int, string> lines = (line, n) => string.Concat(System.Linq.Enumerable.Repeat(line + "\n", n));
+            DeviceState.Set("windows", "#NETCF_AGL_BASE_\tMain\n" + lines("Edit\tfield\t1", 60) + lines("Other\t", 44) + "#NETCF_AGL_BASE_\tStock");
+            Assert.Equal(new IntPtr(106), WinAPI.GetWindowHandle(WinAPI.NET_CLASSNAME, "Stock"));
+            DeviceState.Set("windows", "#NETCF_AGL_BASE_\tMain\n" + lines("Other\t", 101));
+            Assert.Equal(IntPtr.Zero, WinAPI.GetWindowHandle(WinAPI.NET_CLASSNAME, "Missing"));
         }
 
         class Handler : IPdtMsgHandler

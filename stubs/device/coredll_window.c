@@ -1,16 +1,17 @@
 /*
  * Stand-in for the window calls of Windows CE's coredll over the device's window list: the state
- * file "windows" holds one window a line, "<class>\t<title>"; a window's handle is its line number.
- * Every window is visible until hidden. FindWindow takes UTF-8 strings (the imports' default
- * CharSet); GetWindowText and GetClassName fill UTF-16 buffers (CharSet.Unicode). The foreground
- * window is the state file "foreground" (a handle) until the code sets one; what the code does to
- * windows is logged.
+ * file "windows" holds one window a line, "<class>\t<title>", and for a child window a third
+ * field, "\t<parent handle>"; a window's handle is its line number. Every window is visible until
+ * hidden. FindWindow takes UTF-8 strings (the imports' default CharSet); GetWindowText and
+ * GetClassName fill UTF-16 buffers (CharSet.Unicode). The foreground window is the state file
+ * "foreground" (a handle) until the code sets one; what the code does to windows is logged.
  */
 #include "devstate.h"
 
-#define MAX_WINDOWS 64
+#define MAX_WINDOWS 128
 static char win_class[MAX_WINDOWS][128];
 static char win_title[MAX_WINDOWS][128];
+static long win_parent[MAX_WINDOWS];
 static char win_hidden[MAX_WINDOWS + 1];
 static long foreground = -1;
 
@@ -23,20 +24,25 @@ static int win_load(void)
         return 0;
     for (char *line = strtok(buf, "\n"); line && count < MAX_WINDOWS; line = strtok(NULL, "\n")) {
         char *tab = strchr(line, '\t');
+        char *tab2 = tab ? strchr(tab + 1, '\t') : NULL;
         if (tab)
             *tab = 0;
+        if (tab2)
+            *tab2 = 0;
         snprintf(win_class[count], 128, "%s", line);
         snprintf(win_title[count], 128, "%s", tab ? tab + 1 : "");
+        win_parent[count] = tab2 ? atol(tab2 + 1) : 0;
         count++;
     }
     return count;
 }
 
+/* Top-level windows only. */
 long FindWindow(const char *cls, const char *title)
 {
     int count = win_load();
     for (int i = 0; i < count; i++)
-        if ((!cls || !strcmp(cls, win_class[i])) && (!title || !strcmp(title, win_title[i])))
+        if (!win_parent[i] && (!cls || !strcmp(cls, win_class[i])) && (!title || !strcmp(title, win_title[i])))
             return i + 1;
     return 0;
 }
@@ -53,16 +59,27 @@ int ShowWindow(long hwnd, int cmd)
     return was_visible;
 }
 
-/* The window list is flat: top-level windows only; GetWindow(NULL, GW_CHILD) is the first. */
+/* The first window from handle h on, stepping by step, whose parent is parent; 0 when none. */
+static long win_next(int count, long parent, long h, int step)
+{
+    for (; h >= 1 && h <= count; h += step)
+        if (win_parent[h - 1] == parent)
+            return h;
+    return 0;
+}
+
+/* Siblings share a parent (0: top-level); GetWindow(NULL, GW_CHILD) is the first top-level window. */
 long GetWindow(long hwnd, int cmd)
 {
     int count = win_load();
+    int valid = hwnd >= 1 && hwnd <= count;
+    long parent = valid ? win_parent[hwnd - 1] : 0;
     switch (cmd) {
-    case 0: return count ? 1 : 0;                           /* GW_HWNDFIRST */
-    case 1: return count;                                   /* GW_HWNDLAST */
-    case 2: return hwnd >= 1 && hwnd < count ? hwnd + 1 : 0; /* GW_HWNDNEXT */
-    case 3: return hwnd > 1 && hwnd <= count ? hwnd - 1 : 0; /* GW_HWNDPREV */
-    case 5: return hwnd == 0 && count ? 1 : 0;              /* GW_CHILD */
+    case 0: return win_next(count, parent, 1, 1);                       /* GW_HWNDFIRST */
+    case 1: return win_next(count, parent, count, -1);                  /* GW_HWNDLAST */
+    case 2: return valid ? win_next(count, parent, hwnd + 1, 1) : 0;    /* GW_HWNDNEXT */
+    case 3: return valid ? win_next(count, parent, hwnd - 1, -1) : 0;   /* GW_HWNDPREV */
+    case 5: return valid || !hwnd ? win_next(count, hwnd, 1, 1) : 0;    /* GW_CHILD */
     }
     return 0;
 }

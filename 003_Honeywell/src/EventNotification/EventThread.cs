@@ -87,7 +87,7 @@ internal class EventThread
 
     #region //***** MonitorEvents() *****
     /// <summary>
-    /// * Create all event handlers
+    /// * Create all event handlers (the stop event is created by StartEventMonitor)
     /// * Reset the initial states of the monitored events
     /// * Loop while (!HALT) wait for event notifications. Then
     ///     emit the event and notify the Form if it's subscribed.
@@ -104,7 +104,6 @@ internal class EventThread
     /// </summary>
     public void MonitorEvents()
     {
-        hStopThreadNotifyEvent = EventThread.CreateEventW(IntPtr.Zero, true, false, "StopThreadNotifyEvent");
         hPowerKeyNotifyEvent = EventThread.CreateEventW(IntPtr.Zero, true, false, "PowerKeyNotifyEvent");
         hAcLineStatusOnEvent = EventThread.CreateEventW(IntPtr.Zero, true, false, "BackLightAcLineStatusOnEvent");
         hAcLineStatusOffEvent = EventThread.CreateEventW(IntPtr.Zero, true, false, "BackLightAcLineStatusOffEvent");
@@ -126,6 +125,7 @@ internal class EventThread
 
         while (this.bRunning)
         {
+            eMsg = "";
             IntPtr[] aEventHandles = new IntPtr[] {
                 this.hStopThreadNotifyEvent, this.hPowerKeyNotifyEvent,
                 (this.bAcLineStatus ? this.hAcLineStatusOffEvent : this.hAcLineStatusOnEvent),
@@ -226,8 +226,8 @@ internal class EventThread
                     }
                     break;
             }
-            // Signal our Form that the device has changed state
-            if (status != WAIT_OBJECT_0 && this.PDTEvent != null)
+            // Signal our Form that the device has changed state, for a listed event
+            if (eMsg != "" && this.PDTEvent != null)
             {
                 PDTEventData resultData = new PDTEventData(type, eMsg);
                 PDTEventArgs resultArgs = new PDTEventArgs(resultData);
@@ -250,7 +250,7 @@ internal class EventThread
 
     #region //***** StartEventMonitor() *****
     /// <summary>
-    /// If the thread is not running, create an instance and invoke it.
+    /// If the thread is not running, create its stop event and an instance and invoke it.
     ///
     /// Name:        StartEventMonitor
     /// @param       void
@@ -263,6 +263,7 @@ internal class EventThread
         if (!bRunning)
         {
             bRunning = true;
+            hStopThreadNotifyEvent = EventThread.CreateEventW(IntPtr.Zero, true, false, "StopThreadNotifyEvent");
             bkgThread = new Thread(MonitorEvents);
             bkgThread.Start();
         }

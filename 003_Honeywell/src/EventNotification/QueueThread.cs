@@ -134,7 +134,7 @@ internal class QueueThread
             }
         }
         // Monitor all or just notify events depending up 'systemEventPowerBroadcast'
-        while (bRunning && hNotify != IntPtr.Zero)
+        while (bRunning && bkgThread == System.Threading.Thread.CurrentThread && hNotify != IntPtr.Zero)
         {
             uint bytesRead = 0;
             for (int i = 0; i < QUEUE_SIZE; i++)
@@ -191,7 +191,7 @@ internal class QueueThread
                 }
             }
             trace.WriteLine(eMsg);
-            if (MsgQueueEvent != null)
+            if (eMsg != "" && MsgQueueEvent != null)
             {
                 MsgQueueData queData = new MsgQueueData(MsgQueOpt, pBroadcast);
                 // Package up the results
@@ -201,7 +201,7 @@ internal class QueueThread
                 MsgQueueEvent(this, resultArgs);
             }
         }
-        if (hNotify != IntPtr.Zero && StopPowerNotifications(hNotify) != ERROR_SUCCESS)
+        if (hNotify != IntPtr.Zero && StopPowerNotifications(hNotify) == 0)
         {
             trace.WriteLine(string.Format("StopNotifications ERROR:{0}", GetLastError()));
         }

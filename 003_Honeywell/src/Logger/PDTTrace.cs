@@ -11,6 +11,7 @@ namespace Honeywell.Logger
         {
             if (logger != null)
             {
+                Debug.Listeners.Remove(logger);
                 logger.Close();
                 logger = null;
             }
@@ -18,6 +19,7 @@ namespace Honeywell.Logger
 
         public void Open(string logpath)
         {
+            Close();
             logger = new Logger(logpath);
             Debug.Listeners.Add(logger);
             if (Debug.Listeners.Contains(logger))

@@ -53,6 +53,12 @@ namespace Honeywell.DataCollection.WinCE.Common
 
         #region Extern Functions
         /// <summary>
+        /// Closes an open object handle.
+        /// </summary>
+        [DllImport("coredll", EntryPoint = "CloseHandle")]
+        static private extern bool CloseHandle (IntPtr hObject);
+
+        /// <summary>
         /// Creates a new process and its primary thread.
         /// </summary>
         /// <param name="imageName">Pointer to a null-terminated string that is the name of the module to be executed</param>
@@ -70,7 +76,7 @@ namespace Honeywell.DataCollection.WinCE.Common
         static private extern int CreateProcess (string imageName, string cmdLine, 
             IntPtr lpProcessAttributes, IntPtr lpThreadAttributes, 
             int boolInheritHandles, int dwCreationFlags, IntPtr lpEnvironment, 
-            IntPtr lpszCurrentDir, IntPtr si, ProcessInfo pi);
+            IntPtr lpszCurrentDir, IntPtr si, [In, Out] ProcessInfo pi);
 
         /// <summary>
         /// Creates the filter region.
@@ -317,6 +323,11 @@ namespace Honeywell.DataCollection.WinCE.Common
                                  IntPtr.Zero,						// Ignored on Win CE
                                  objProcessInfo) != 0);				
 
+            if (bSuccess)
+            {
+                CloseHandle(objProcessInfo.hProcess);
+                CloseHandle(objProcessInfo.hThread);
+            }
             return bSuccess;
         }
 
@@ -387,6 +398,7 @@ namespace Honeywell.DataCollection.WinCE.Common
             
                 // Get the desktop
                 hwnd		= GetWindow(IntPtr.Zero, GetWindowEnum.GW_CHILD);
+                count		= 0;
 
                 // look through windows to find class name and caption
                 while (count++ < 100)
@@ -411,6 +423,9 @@ namespace Honeywell.DataCollection.WinCE.Common
                     // Get next sibling
                     hwnd = GetWindow(hwnd, WinAPI.GetWindowEnum.GW_HWNDNEXT);
                 }
+
+                // The window was not found
+                hwnd	= IntPtr.Zero;
 
             }
 

@@ -44,7 +44,7 @@ namespace Honeywell.DataCollection.WinCE.Common
         internal extern static bool ShowWindow(IntPtr hWnd, int type);
 
         [DllImport("coredll.dll")]
-        internal extern static bool SystemParametersInfo(int iAction, int iParam, Rect rcParam, int fWinIni);
+        internal extern static bool SystemParametersInfo(int iAction, int iParam, [In, Out] Rect rcParam, int fWinIni);
 
         [DllImport("coredll.dll")]
         internal extern static bool SystemParametersInfo(int iAction, int iParam, System.Text.StringBuilder sParam, int fWinIni);
