@@ -24,24 +24,35 @@ namespace AldeNix.Tests
             DeviceState.Set("connection", "0");
             DeviceState.Set("signal", "25");
             var level = new TaskCompletionSource<SemaphoreType>();
-            NetworkSemaphoreHandler handler = s => level.TrySetResult(s);
+            var other = new TaskCompletionSource<SemaphoreType>();
+            NetworkSemaphoreHandler handler = s => level.TrySetResult(s), second = s => other.TrySetResult(s);
             NetworkUtility.Instance().OnSemaphoreChanged += handler;
+            NetworkUtility.Instance().OnSemaphoreChanged += second;
             try
             {
                 int signal = 0;
                 Assert.True(NetworkUtility.ConnectGprsNet(ref signal));
                 Assert.Equal(25, signal);
-                Assert.True(level.Task.Wait(5000), "no OnSemaphoreChanged");
+                Assert.True(level.Task.Wait(5000) && other.Task.Wait(5000), "no OnSemaphoreChanged to each handler");
                 Assert.Equal(SemaphoreType.xHigh, level.Task.Result);
                 Assert.True(NetworkUtility.IsConnected);
                 Assert.True(NetworkUtility.CheckCurrentConneting());
                 NetworkUtility.DisConnectNet();
                 Assert.False(NetworkUtility.IsConnected);
-                Assert.Equal("SpGPRSConnect 1\nSpGPRSDisConnect\n", DeviceState.Log);
+
+                // A failed connect leaves the link down.
+                DeviceState.Set("signal", "99");
+                Assert.False(NetworkUtility.ConnectGprsNet(ref signal));
+                Assert.False(NetworkUtility.IsConnected);
+                Assert.False(NetworkUtility.ConnectNet());
+                Assert.False(NetworkUtility.IsConnected);
+                NetworkUtility.DisConnectNet();
+                Assert.Equal("SpGPRSConnect 1\nSpGPRSDisConnect\nSpGPRSConnect 0\nSpGPRSConnect 0\nSpGPRSDisConnect\n", DeviceState.Log);
             }
             finally
             {
                 NetworkUtility.Instance().OnSemaphoreChanged -= handler;
+                NetworkUtility.Instance().OnSemaphoreChanged -= second;
             }
         }
 
@@ -87,15 +98,17 @@ namespace AldeNix.Tests
             DeviceState.Set("wifi_card", "WLAN1");
             DeviceState.Set("rssi", "-65");
             var level = new TaskCompletionSource<int>();
-            WIFISemaphoreHandler handler = l => level.TrySetResult(l);
+            var other = new TaskCompletionSource<int>();
+            WIFISemaphoreHandler handler = l => level.TrySetResult(l), second = l => other.TrySetResult(l);
             WifiUtility.Instance().OnWifiSemaphoreChanged += handler;
+            WifiUtility.Instance().OnWifiSemaphoreChanged += second;
             try
             {
                 WifiUtility.OpenWifiNet();
                 Assert.Equal(1, WifiUtility.SpWifiLoad);
                 Assert.Equal("WLAN1", WifiUtility.GetFirstWirelessCard());
                 WifiUtility.IsListen = true;
-                Assert.True(level.Task.Wait(5000), "no OnWifiSemaphoreChanged");
+                Assert.True(level.Task.Wait(5000) && other.Task.Wait(5000), "no OnWifiSemaphoreChanged to each handler");
                 WifiUtility.IsListen = false;
                 Assert.Equal(4, level.Task.Result);
                 Assert.Equal(-65, WifiUtility.RealSemph);
@@ -107,6 +120,7 @@ namespace AldeNix.Tests
             finally
             {
                 WifiUtility.Instance().OnWifiSemaphoreChanged -= handler;
+                WifiUtility.Instance().OnWifiSemaphoreChanged -= second;
             }
         }
 

@@ -31,6 +31,9 @@ namespace AldeNix.Tests
             Sys.LCDClose();
             Sys.SpSetLCDBackLight(2);
             Assert.Equal(1, Sys.SetCurrentIM(2));
+            int im = 0;
+            Assert.Equal(1, Sys.GetCurrentIM(ref im));
+            Assert.Equal(2, im);
             Sys.ShowControlPanel((ControlPanelProperties)2);
             Sys.TastBarVisible(false);
             Sys.SetVibrate(2);

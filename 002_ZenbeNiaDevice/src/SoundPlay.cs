@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 namespace ZenbeNia.Device
@@ -39,6 +40,11 @@ namespace ZenbeNia.Device
         [DllImport("CoreDll.DLL", EntryPoint = "PlaySound", SetLastError = true)]
         private static extern int WCE_PlaySoundBytes(byte[] szSound, IntPtr hMod, int flags);
 
+        /// <summary>
+        /// 正在播放的声音数据: 异步播放时系统在返回后仍读取它, 所以固定它直到下一个声音替换它
+        /// </summary>
+        private static GCHandle _playing;
+
         private SoundPlay()
         {
             
@@ -48,6 +54,7 @@ namespace ZenbeNia.Device
         /// 播放指定声音文件
         /// </summary>
         /// <param name="stype">声音类型</param>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static void Play(SoundType stype)
         {
             string filename = string.Format("ZenbeNia.Device.Resources.{0}.wav", stype.ToString().ToLower());
@@ -55,7 +62,13 @@ namespace ZenbeNia.Device
 
             System.IO.MemoryStream mm = new System.IO.MemoryStream();
             s1.GetManifestResourceStream(filename).CopyTo(mm);
-            WCE_PlaySoundBytes(mm.ToArray(), IntPtr.Zero, (int)Flags.SND_ASYNC | (int)Flags.SND_MEMORY);
+            byte[] sound = mm.ToArray();
+            GCHandle playing = _playing;
+            _playing = GCHandle.Alloc(sound, GCHandleType.Pinned);
+            //新的声音停止正在播放的声音, 之后才释放它的数据
+            WCE_PlaySoundBytes(sound, IntPtr.Zero, (int)Flags.SND_ASYNC | (int)Flags.SND_MEMORY);
+            if (playing.IsAllocated)
+                playing.Free();
         }
 
         /// <summary>

@@ -112,9 +112,9 @@ namespace ZenbeNia.Device.Core
                 PosModule.SpReadSIMCARDIMSI(buf);
                 return System.Text.Encoding.ASCII.GetString(buf, 0, 50).TrimEnd('\0');
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                return ex.Message;
+                return "";
             }
         }
 
@@ -289,7 +289,7 @@ namespace ZenbeNia.Device.Core
         /// </summary>
         /// <param name="dwCurrentIM">当前键盘输入法(1：英文输入法；2：数字输入法；3：中文输入法)</param>
         /// <returns>1：成功；0：失败 </returns>
-        public static int GetCurrentIM(int dwCurrentIM)
+        public static int GetCurrentIM(ref int dwCurrentIM)
         {
             return PosModule.SpGetCurrentIM(ref dwCurrentIM);
         }

@@ -2,7 +2,7 @@
  * Manages the terminal's mobile data link and decides whether the network is reachable by pinging
  * hosts through one shared Ping with a 3-second timeout. A native connection query returning 2
  * short-circuits connect, disconnect and every reachability check. While listening, a thread-pool
- * timer polls the native signal, maps it to a SemaphoreType and notifies one subscriber when the
+ * timer polls the native signal, maps it to a SemaphoreType and notifies its subscribers when the
  * level changes. Nearly all state is static, so every instance and the static methods share the
  * connection flag, cached signal, host name and timer.
  */
@@ -199,9 +199,7 @@ namespace ZenbeNia.Device.Net
                 oldSemaph = current;
                 if (_semaphorechanged != null)
                 {
-                    // only the most recently added handler is notified
-                    Delegate[] handlers = _semaphorechanged.GetInvocationList();
-                    ((NetworkSemaphoreHandler)handlers[handlers.Length - 1])(current);
+                    _semaphorechanged(current);
                 }
             }
         }
@@ -330,16 +328,16 @@ namespace ZenbeNia.Device.Net
                 // The timer starts before the native connect, so its first immediate poll can run
                 // while the link is still coming up.
                 StartListening();
-                // The native call writes the signal into the cached field, which is then copied
-                // out to the caller.
-                result = PosModule.SpGPRSConnect(ref cursemap);
-                pSignal = cursemap;
-                // isConnect is set only when listening is enabled and a semaphore handler is
-                // subscribed; otherwise it keeps its previous value even after a successful
-                // connect.
+                // The native call writes the signal to the caller, and the cached field keeps a
+                // copy of it.
+                result = PosModule.SpGPRSConnect(ref pSignal);
+                cursemap = pSignal;
+                // isConnect follows the native result only when listening is enabled and a
+                // semaphore handler is subscribed; otherwise it keeps its previous value even
+                // after a successful connect.
                 if (_listen && _semaphorechanged != null)
                 {
-                    isConnect = true;
+                    isConnect = result == 1;
                     StartListening();
                 }
             }
@@ -365,7 +363,7 @@ namespace ZenbeNia.Device.Net
                 result = PosModule.SpGPRSConnect(ref cursemap);
                 if (_listen && _semaphorechanged != null)
                 {
-                    isConnect = true;
+                    isConnect = result == 1;
                     StartListening();
                 }
             }

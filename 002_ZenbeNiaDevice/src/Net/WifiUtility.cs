@@ -169,8 +169,7 @@ namespace ZenbeNia.Device.Net
 
             if (null != (object)_wifisemaphorechanged)
             {
-                var handlers = _wifisemaphorechanged.GetInvocationList();
-                ((WIFISemaphoreHandler)handlers[handlers.Length - 1])(_semp);
+                _wifisemaphorechanged(_semp);
             }
         }
 
@@ -195,9 +194,9 @@ namespace ZenbeNia.Device.Net
                 }
                 return "";
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                return ex.Message;
+                return "";
             }
         }
 

@@ -99,7 +99,7 @@ namespace ZenbeNia.Device.Scan
             }
             catch
             {
-                return "Scan Error!";
+                return "";
             }
         }
 
@@ -124,7 +124,7 @@ namespace ZenbeNia.Device.Scan
             }
             catch
             {
-                return "Scan Error!";
+                return "";
             }
         }
 
