@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Honeywell.DataCollection.WinCE.Common;
 using Honeywell.EventNotification;
@@ -174,7 +175,7 @@ namespace AldeNix.Tests
         [Fact]
         public void GetWindowHandleSearchesPastManyWindows()
         {
-            Func<string, int, string> lines = (line, n) => string.Concat(System.Linq.Enumerable.Repeat(line + "\n", n));
+            Func<string, int, string> lines = (line, n) => string.Concat(Enumerable.Repeat(line + "\n", n));
             DeviceState.Set("windows", "#NETCF_AGL_BASE_\tMain\n" + lines("Edit\tfield\t1", 60) + lines("Other\t", 44) + "#NETCF_AGL_BASE_\tStock");
             Assert.Equal(new IntPtr(106), WinAPI.GetWindowHandle(WinAPI.NET_CLASSNAME, "Stock"));
             DeviceState.Set("windows", "#NETCF_AGL_BASE_\tMain\n" + lines("Other\t", 101));

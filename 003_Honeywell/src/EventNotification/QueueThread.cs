@@ -47,7 +47,6 @@ internal class QueueThread
     [DllImport("coredll", EntryPoint = "GetLastError")]
     public static extern int GetLastError();
 
-    const int ERROR_SUCCESS = 0;
     const int ERROR_TIMEOUT = 1460;
     const int WM_NOTIFY = 0x004E;
     const int GPTR = 0x40;
