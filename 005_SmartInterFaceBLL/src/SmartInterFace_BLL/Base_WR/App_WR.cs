@@ -125,9 +125,9 @@ namespace SmartInterFace_BLL.Base_WR
             XmlHelper set = new XmlHelper();
             // The single Key/Values pair is wrapped in a Hashtable because UpdateNode takes a set
             // of pairs; its bool result is returned unchanged.
-            Hashtable att = new Hashtable();
-            att.Add(Key, Values);
-            return set.UpdateNode(fileName, "EsResult", null, att);
+            Hashtable childNodes = new Hashtable();
+            childNodes.Add(Key, Values);
+            return set.UpdateNode(fileName, "EsResult", null, childNodes);
         }
         #endregion
 
@@ -247,11 +247,11 @@ namespace SmartInterFace_BLL.Base_WR
         {
             try
             {
-                HttpWebRequest config = (HttpWebRequest)HttpWebRequest.Create(ServiceUrl);
+                HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(ServiceUrl);
                 // The timeout is in milliseconds, so a server that has not answered within 3
                 // seconds counts as unreachable.
-                config.Timeout = 3000;
-                WebResponse response = config.GetResponse();
+                request.Timeout = 3000;
+                WebResponse response = request.GetResponse();
                 long length = response.ContentLength;
                 // ContentLength is -1 when the response has no length header, which still counts
                 // as reachable; only an explicit length of 0 returns false.
