@@ -28,7 +28,7 @@ namespace wcfJson
                     sb.Append('{');
                     for (int col = 0; col < dt.Columns.Count; col++)
                     {
-                        sb.Append("\"" + dt.Columns[col].ColumnName.ToString() + "\":");
+                        sb.Append("\"" + dt.Columns[col].ColumnName + "\":");
                         sb.Append(Obj2JSON(dt.Rows[row][col]));
                         if (col < dt.Columns.Count - 1)
                         {
@@ -180,9 +180,7 @@ namespace wcfJson
         /// <returns></returns>
         public static string DateTime2JSON(DateTime dte)
         {
-            string result = "";
-            result = "\"" + dte.ToString() + "\"";
-            return result;
+            return "\"" + dte.ToString() + "\"";
         }
 
         /// <summary>
