@@ -25,8 +25,8 @@ namespace SmartInterFace_BLL.BLL
         /// <returns></returns>
         public DataTable SearchByWareCode(string WarehouseCode, string depid,bool Isinventory)
         {
-            // Arguments go into the query string exactly as given, with no escaping. The bool is
-            // written by its ToString form, True or False.
+            // The text arguments are escaped for the query string; the bool is written by its
+            // ToString form, True or False.
             string url = Utility.WebServiceUrl+ "Pelvalio_Android_PDAService.svc/SearchByWareCode?WarehouseCode=" + EscapeQueryValue(WarehouseCode) + "&depid=" + EscapeQueryValue(depid) + "&Isinventory=" + Isinventory;
             // Returns null when the service sends an empty body; otherwise the table has one row
             // per SearchInfoMod.
