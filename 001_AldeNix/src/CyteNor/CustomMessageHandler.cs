@@ -38,19 +38,19 @@ namespace CyteNor
             if (msg.Msg == WM_BARCODE_NOTIFY)
             {
                
-                int nBarcodeType = (int)msg.WParam;
+                int nBarcodeLength = (int)msg.WParam;
                 // Casting through int keeps the bit pattern, so a negative LParam becomes a large
                 // uint.
-                uint nBytesOperated = (uint)(int)msg.LParam;
+                uint nBarcodeType = (uint)(int)msg.LParam;
                 
                 byte[] pBarcode;
-                // The form may change nBarcodeType through ref; if fetching fails, the form is not
+                // The form may change nBarcodeLength through ref; if fetching fails, the form is not
                 // notified.
-                if (_BaseForm.GetBarCodeRawData(out pBarcode, ref nBarcodeType))
+                if (_BaseForm.GetBarCodeRawData(out pBarcode, ref nBarcodeLength))
                 {
                     // Set before OnBarCodeNotify so the handler sees this scan's type.
-                    _BaseForm.m_CurrentBarCodeType = (BarCodeType)nBytesOperated;
-                    _BaseForm.OnBarCodeNotify(pBarcode, nBarcodeType);
+                    _BaseForm.m_CurrentBarCodeType = (BarCodeType)nBarcodeType;
+                    _BaseForm.OnBarCodeNotify(pBarcode, nBarcodeLength);
                 }
                 msg.Result = (IntPtr)0;
             }
