@@ -12,7 +12,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Net;
 using System.IO;
-using System.Text;
 using iScanDevLib;
 
 namespace AldeNix
