@@ -333,8 +333,8 @@ namespace AldeNix
 
 		private void btn_config_Click(object sender, EventArgs e)
 		{
-			ConfigForm mouldForm = new ConfigForm();
-			mouldForm.Show();
+			ConfigForm configForm = new ConfigForm();
+			configForm.Show();
 		}
 		public static  void ResetWebservice()
 		{
