@@ -238,7 +238,7 @@ namespace Honeywell.DataCollection.Decoding
 					if (resourceName.EndsWith(".wav"))
 					{
 						// create the folder to save the embedded resource file
-						string folderPlusClass = Assembly.GetExecutingAssembly().GetName().Name.ToString() + ".";
+						string folderPlusClass = Assembly.GetExecutingAssembly().GetName().Name + ".";
 						string savedFilename = @"\Windows\" + resourceName.Replace(folderPlusClass, "").Trim();
 
 						//if the file doesn't exist, create it
@@ -768,7 +768,7 @@ namespace Honeywell.DataCollection.Decoding
 			CBool nRetVal = DecodeDefs.decScanInProgress();
 			trace.WriteLine("<ScanInProgress()="+ nRetVal);
 
-			if ((int)nRetVal == (int)CBool.False)
+			if (nRetVal == CBool.False)
 				return false;
 			else
 				return true;

@@ -323,11 +323,11 @@ namespace Honeywell.DataCollection.Decoding
 			if (vk != 0)
 			{
 				if (shft != 0)
-					keybd_event((byte)0x10, 0x01, 0x0004, ref pInfo);
+					keybd_event(0x10, 0x01, 0x0004, ref pInfo);
 				keybd_event(vk, 0x01, 0x0004, ref pInfo);
 				keybd_event(vk, 0x01, 0x0002, ref pInfo);
 				if (shft != 0)
-					keybd_event((byte)0x10, 0x01, 0x0002, ref pInfo);
+					keybd_event(0x10, 0x01, 0x0002, ref pInfo);
 			}
 			return true;
 		}

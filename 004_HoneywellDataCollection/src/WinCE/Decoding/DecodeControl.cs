@@ -89,7 +89,7 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                 res = DecodeDefs.decInitAsyncDecode(pDecOptions);
                 if (res == Result.RESULT_SUCCESS)
                 {
-                    res = DecodeDefs.decAsyncDecode((int)ScanTimeout, decodeWin.Hwnd);
+                    res = DecodeDefs.decAsyncDecode(ScanTimeout, decodeWin.Hwnd);
                 }
                 if (res == Result.RESULT_SUCCESS)
                     m_bScanInProcess = true;
@@ -117,7 +117,7 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                     if (AimerTimeout != 0)
                     {
                         int x = 100;
-                        int AimerTimeLoops = (int)AimerTimeout / x;
+                        int AimerTimeLoops = AimerTimeout / x;
                         EnableAimer(true);
                         while ((TriggerKeyIsDown() || (TriggerKey == 0)) && (AimerTimeLoops > 0))
                         {
@@ -150,7 +150,7 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                     if (AimerTimeout != 0)
                     {
                         int x = 100;
-                        int AimerTimeLoops = (int)AimerTimeout / x;
+                        int AimerTimeLoops = AimerTimeout / x;
                         EnableAimer(true);
                         while ((TriggerKeyIsDown() || (TriggerKey == 0)) && (AimerTimeLoops > 0))
                         {
@@ -173,9 +173,9 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                         m_pchMessage = new byte[4000];
                         res = Result.RESULT_ERR_NODECODE;
                         trace.WriteLine("\t>decWaitForDecode()");
-                        res = DecodeDefs.decDecodeOnKey((int)ScanTimeout,
+                        res = DecodeDefs.decDecodeOnKey(ScanTimeout,
                             m_pchMessage, ref m_chCodeID, ref m_chSymLetter,
-                            ref m_chSymModifier, ref m_nLength, (int)nTriggerKey);
+                            ref m_chSymModifier, ref m_nLength, nTriggerKey);
                         ProcessDecodeResult(res);
                         if (!ContinuousScan)
                         {
@@ -234,7 +234,7 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                 trace.WriteLine(">decWaitForDecode()");
                 res = DecodeDefs.decDecodeOnKey(x, m_pchMessage,
                     ref m_chCodeID, ref m_chSymLetter, ref m_chSymModifier, ref m_nLength,
-                    (int)nTriggerKey);
+                    nTriggerKey);
                 trace.WriteLine("<decWaitForDecode()");
                 if (res == Result.RESULT_SUCCESS)
                 {
@@ -461,7 +461,7 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                 pDecodeMsg.rawData = rawDataBytes;
 
                 pDecodeMsg.rResult = result;
-                pDecodeMsg.chCodeID = chrLocale.GetString(new byte[] { m_chCodeID }, 0, 1); ;
+                pDecodeMsg.chCodeID = chrLocale.GetString(new byte[] { m_chCodeID }, 0, 1);
                 pDecodeMsg.chSymLetter = chrLocale.GetString(new byte[] { m_chSymLetter }, 0, 1);
                 pDecodeMsg.chSymModifier = chrLocale.GetString(new byte[] { m_chSymModifier }, 0, 1);
                 pDecodeMsg.nLength = m_nLength;
