@@ -503,7 +503,6 @@ namespace Honeywell.DataCollection.Decoding
 		{
 			try
 			{
-				Image retImage;
 				trace.WriteLine(">GetLastImage()");
 
 				short nCols = 0;
@@ -522,8 +521,7 @@ namespace Honeywell.DataCollection.Decoding
 
 				trace.WriteLine("<GetLastImage()");
 
-				retImage = imgIqImageData;
-				return retImage;
+				return imgIqImageData;
 			}
 			catch (Exception ex)
 			{

@@ -85,8 +85,7 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                         UtilMethods.LedFlags.SwitchOn);
                 }
                 Result res = Result.RESULT_ERR_NOTCONNECTED;
-                IntPtr pDecOptions = IntPtr.Zero;
-                res = DecodeDefs.decInitAsyncDecode(pDecOptions);
+                res = DecodeDefs.decInitAsyncDecode(IntPtr.Zero);
                 if (res == Result.RESULT_SUCCESS)
                 {
                     res = DecodeDefs.decAsyncDecode(ScanTimeout, decodeWin.Hwnd);
