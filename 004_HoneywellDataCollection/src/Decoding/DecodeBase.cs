@@ -97,7 +97,7 @@ namespace Honeywell.DataCollection.Decoding
 		private AudioDevice nAudioMode = AudioDevice.SND_STANDARD;
 		private bool bAutoSounds = true;
 		private bool bVkMode = false;
-		private VirtualKeyTermEnum nVkTerm = 0;
+		private VirtualKeyTermEnum nVkTerm = VirtualKeyTermEnum.VK_NONE;
 		private bool bContScan = false;
 		private int nScanTime = 5000;
 		private IntPtr pVkDest = IntPtr.Zero;

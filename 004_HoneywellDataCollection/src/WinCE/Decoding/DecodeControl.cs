@@ -118,7 +118,7 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                         int x = 100;
                         int AimerTimeLoops = AimerTimeout / x;
                         EnableAimer(true);
-                        while ((TriggerKeyIsDown() || (TriggerKey == 0)) && (AimerTimeLoops > 0))
+                        while ((TriggerKeyIsDown() || (TriggerKey == TriggerKeyEnum.TK_NONE)) && (AimerTimeLoops > 0))
                         {
                             Thread.Sleep(x);
                             AimerTimeLoops--;
@@ -151,7 +151,7 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                         int x = 100;
                         int AimerTimeLoops = AimerTimeout / x;
                         EnableAimer(true);
-                        while ((TriggerKeyIsDown() || (TriggerKey == 0)) && (AimerTimeLoops > 0))
+                        while ((TriggerKeyIsDown() || (TriggerKey == TriggerKeyEnum.TK_NONE)) && (AimerTimeLoops > 0))
                         {
                             Thread.Sleep(x);
                             AimerTimeLoops--;
@@ -161,7 +161,7 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                             EnableAimer(false);
                         }
                     }
-                    while (TriggerKeyIsDown() || (TriggerKey == 0))
+                    while (TriggerKeyIsDown() || (TriggerKey == TriggerKeyEnum.TK_NONE))
                     {
                         if (AutoLEDs)
                         {
@@ -250,7 +250,7 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                     break;
             }
             ProcessDecodeResult(res);
-            while (TriggerKeyIsDown() && (TriggerKey != 0))
+            while (TriggerKeyIsDown() && (TriggerKey != TriggerKeyEnum.TK_NONE))
                 Thread.Sleep(50);
             m_bScanInProcess = false;
             m_bIQInProcess = false;
@@ -348,7 +348,7 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                         m_intellImgDesc.height * m_intellImgDesc.resolution, bIqData);
                 else
                     img = null;
-                while (TriggerKeyIsDown() && (TriggerKey != 0))
+                while (TriggerKeyIsDown() && (TriggerKey != TriggerKeyEnum.TK_NONE))
                     Thread.Sleep(50);
                 m_bScanInProcess = false;
                 m_bIQInProcess = false;
@@ -398,7 +398,7 @@ namespace Honeywell.DataCollection.WinCE.Decoding
 
         internal void OnHotKey(WinAPI.HotkeyID code)
         {
-            if (((TriggerKey != 0) && TriggerKeyIsDown()) && ((code == WinAPI.HotkeyID.VK_SCAN) && !m_bScanInProcess))
+            if (((TriggerKey != TriggerKeyEnum.TK_NONE) && TriggerKeyIsDown()) && ((code == WinAPI.HotkeyID.VK_SCAN) && !m_bScanInProcess))
             {
                 this.ScanBarcode();
             }
