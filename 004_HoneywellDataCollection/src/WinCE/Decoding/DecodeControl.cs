@@ -115,12 +115,12 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                 {
                     if (AimerTimeout != 0)
                     {
-                        int x = 100;
-                        int AimerTimeLoops = AimerTimeout / x;
+                        int pollInterval = 100;
+                        int AimerTimeLoops = AimerTimeout / pollInterval;
                         EnableAimer(true);
                         while ((TriggerKeyIsDown() || (TriggerKey == TriggerKeyEnum.TK_NONE)) && (AimerTimeLoops > 0))
                         {
-                            Thread.Sleep(x);
+                            Thread.Sleep(pollInterval);
                             AimerTimeLoops--;
                         }
                         if (AimerTimeout > 0)
@@ -148,12 +148,12 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                 {
                     if (AimerTimeout != 0)
                     {
-                        int x = 100;
-                        int AimerTimeLoops = AimerTimeout / x;
+                        int pollInterval = 100;
+                        int AimerTimeLoops = AimerTimeout / pollInterval;
                         EnableAimer(true);
                         while ((TriggerKeyIsDown() || (TriggerKey == TriggerKeyEnum.TK_NONE)) && (AimerTimeLoops > 0))
                         {
-                            Thread.Sleep(x);
+                            Thread.Sleep(pollInterval);
                             AimerTimeLoops--;
                         }
                         if (AimerTimeout > 0)
@@ -207,7 +207,7 @@ namespace Honeywell.DataCollection.WinCE.Decoding
         {
             Result res = Result.RESULT_ERR_NODECODE;
             int tries = 5;
-            int x = ScanTimeout / tries;
+            int tryTimeout = ScanTimeout / tries;
             if (m_bIQInProcess)
             {
                 return;
@@ -231,7 +231,7 @@ namespace Honeywell.DataCollection.WinCE.Decoding
             while (tries > 0)
             {
                 trace.WriteLine(">decWaitForDecode()");
-                res = DecodeDefs.decDecodeOnKey(x, m_pchMessage,
+                res = DecodeDefs.decDecodeOnKey(tryTimeout, m_pchMessage,
                     ref m_chCodeID, ref m_chSymLetter, ref m_chSymModifier, ref m_nLength,
                     nTriggerKey);
                 trace.WriteLine("<decWaitForDecode()");
