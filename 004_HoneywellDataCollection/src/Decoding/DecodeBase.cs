@@ -247,12 +247,12 @@ namespace Honeywell.DataCollection.Decoding
 							using (Stream myStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName))
 							{
 								int streamLen = (int)myStream.Length;
-								Byte[] m_Data = new Byte[streamLen];
-								myStream.Read(m_Data, 0, streamLen);
+								Byte[] wavData = new Byte[streamLen];
+								myStream.Read(wavData, 0, streamLen);
 
 								//Write wav File.
 								using (FileStream fileWav = new FileStream(savedFilename, FileMode.Create))
-									fileWav.Write(m_Data, 0, streamLen);
+									fileWav.Write(wavData, 0, streamLen);
 							}
 						}
 					}
@@ -694,8 +694,8 @@ namespace Honeywell.DataCollection.Decoding
 				string fileExt = "";
 
 				System.Drawing.Imaging.ImageFormat libImageFormat;
-				int count = 0;
-				int iTemp = 1;
+				int freeNameFound = 0;
+				int fileNumber = 1;
 
 				while (true)
 				{
@@ -720,13 +720,13 @@ namespace Honeywell.DataCollection.Decoding
 						default:
 							throw new Honeywell.DataCollection.Decoding.DecodeException(Honeywell.DataCollection.Decoding.Result.RESULT_ERR_PARAMETER, "SaveImageFormat paramater is invalid.");
 					}
-					szFileName = "\\IPSM\\SaveLastImage_" + iTemp.ToString() + fileExt;
+					szFileName = "\\IPSM\\SaveLastImage_" + fileNumber.ToString() + fileExt;
 					if (File.Exists(szFileName.Trim()) == false)
 					{
-						count = 1;
+						freeNameFound = 1;
 					}
-					++iTemp;
-					if (!((count == 0) && (iTemp < 99)))
+					++fileNumber;
+					if (!((freeNameFound == 0) && (fileNumber < 99)))
 					{
 						break;
 					}
