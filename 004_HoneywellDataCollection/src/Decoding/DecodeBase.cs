@@ -321,10 +321,10 @@ namespace Honeywell.DataCollection.Decoding
 		{
 			trace.WriteLine(">GetDecodeCenteringWindow()");
 
-			CBool test = CBool.False;
+			CBool nativeEnabled = CBool.False;
 
-			this.LastErrorCode = DecodeDefs.decGetSetDecodeCenteringWindow(CBool.False, setup, ref test, rect);
-			enabled = Convert.ToBoolean(test);
+			this.LastErrorCode = DecodeDefs.decGetSetDecodeCenteringWindow(CBool.False, setup, ref nativeEnabled, rect);
+			enabled = Convert.ToBoolean(nativeEnabled);
 
 			trace.WriteLine("<GetDecodeCenteringWindow()");
 		}
@@ -847,15 +847,15 @@ namespace Honeywell.DataCollection.Decoding
 		{
 			trace.WriteLine(">SetupDecodeCenteringWindow()");
 
-			CBool test;
+			CBool nativeEnabled;
 			if (enabled)
 			{
-				test = CBool.True;
+				nativeEnabled = CBool.True;
 			}
 			else {
-				test = CBool.False;
+				nativeEnabled = CBool.False;
 			}
-			this.LastErrorCode = DecodeDefs.decGetSetDecodeCenteringWindow(CBool.True, setup, ref test, rect);
+			this.LastErrorCode = DecodeDefs.decGetSetDecodeCenteringWindow(CBool.True, setup, ref nativeEnabled, rect);
 
 			trace.WriteLine("<SetupDecodeCenteringWindow()");
 		}
