@@ -11,18 +11,16 @@ namespace Honeywell.DataCollection.Decoding
 	/// </summary>
 	public class DecodeException : Exception
 	{
-		private Result m_result;
+		private Result m_result = Result.RESULT_INITIALIZE;
 
 		// constructor with string from the dll
 		internal DecodeException(Result decResult) : base (DecResultToString(decResult))
 		{
-			m_result = Result.RESULT_INITIALIZE;
 			m_result = decResult;
 		}
 
 		internal DecodeException(Result decResult, string message) : base(message)
 		{
-			m_result = Result.RESULT_INITIALIZE;
 			m_result = decResult;
 		}
 
