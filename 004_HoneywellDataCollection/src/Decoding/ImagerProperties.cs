@@ -6,7 +6,7 @@ namespace Honeywell.DataCollection.Decoding
 	/// A class for getting the imager properties
 	/// </summary>
 	/// <remarks>
-	/// The imager properties are defined in the following structure in DecodeDefs.cs:
+	/// The imager properties are defined in the following structure in ImagerPropertiesStruct.cs:
 	/// <code> 
 	/// internal struct ImagerPropertiesStruct
 	/// {
