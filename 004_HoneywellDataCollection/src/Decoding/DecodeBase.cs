@@ -97,7 +97,7 @@ namespace Honeywell.DataCollection.Decoding
 		private AudioDevice nAudioMode = AudioDevice.SND_STANDARD;
 		private bool bAutoSounds = true;
 		private bool bVkMode = false;
-		private VirtualKeyTermEnum nVkTerm = 0;
+		private VirtualKeyTermEnum nVkTerm = VirtualKeyTermEnum.VK_NONE;
 		private bool bContScan = false;
 		private int nScanTime = 5000;
 		private IntPtr pVkDest = IntPtr.Zero;
@@ -238,7 +238,7 @@ namespace Honeywell.DataCollection.Decoding
 					if (resourceName.EndsWith(".wav"))
 					{
 						// create the folder to save the embedded resource file
-						string folderPlusClass = Assembly.GetExecutingAssembly().GetName().Name.ToString() + ".";
+						string folderPlusClass = Assembly.GetExecutingAssembly().GetName().Name + ".";
 						string savedFilename = @"\Windows\" + resourceName.Replace(folderPlusClass, "").Trim();
 
 						//if the file doesn't exist, create it
@@ -247,12 +247,12 @@ namespace Honeywell.DataCollection.Decoding
 							using (Stream myStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName))
 							{
 								int streamLen = (int)myStream.Length;
-								Byte[] m_Data = new Byte[streamLen];
-								myStream.Read(m_Data, 0, streamLen);
+								Byte[] wavData = new Byte[streamLen];
+								myStream.Read(wavData, 0, streamLen);
 
 								//Write wav File.
 								using (FileStream fileWav = new FileStream(savedFilename, FileMode.Create))
-									fileWav.Write(m_Data, 0, streamLen);
+									fileWav.Write(wavData, 0, streamLen);
 							}
 						}
 					}
@@ -321,10 +321,10 @@ namespace Honeywell.DataCollection.Decoding
 		{
 			trace.WriteLine(">GetDecodeCenteringWindow()");
 
-			CBool test = CBool.False;
+			CBool nativeEnabled = CBool.False;
 
-			this.LastErrorCode = DecodeDefs.decGetSetDecodeCenteringWindow(CBool.False, setup, ref test, rect);
-			enabled = Convert.ToBoolean(test);
+			this.LastErrorCode = DecodeDefs.decGetSetDecodeCenteringWindow(CBool.False, setup, ref nativeEnabled, rect);
+			enabled = Convert.ToBoolean(nativeEnabled);
 
 			trace.WriteLine("<GetDecodeCenteringWindow()");
 		}
@@ -503,7 +503,6 @@ namespace Honeywell.DataCollection.Decoding
 		{
 			try
 			{
-				Image retImage;
 				trace.WriteLine(">GetLastImage()");
 
 				short nCols = 0;
@@ -522,8 +521,7 @@ namespace Honeywell.DataCollection.Decoding
 
 				trace.WriteLine("<GetLastImage()");
 
-				retImage = imgIqImageData;
-				return retImage;
+				return imgIqImageData;
 			}
 			catch (Exception ex)
 			{
@@ -696,8 +694,8 @@ namespace Honeywell.DataCollection.Decoding
 				string fileExt = "";
 
 				System.Drawing.Imaging.ImageFormat libImageFormat;
-				int count = 0;
-				int iTemp = 1;
+				int freeNameFound = 0;
+				int fileNumber = 1;
 
 				while (true)
 				{
@@ -722,13 +720,13 @@ namespace Honeywell.DataCollection.Decoding
 						default:
 							throw new Honeywell.DataCollection.Decoding.DecodeException(Honeywell.DataCollection.Decoding.Result.RESULT_ERR_PARAMETER, "SaveImageFormat paramater is invalid.");
 					}
-					szFileName = "\\IPSM\\SaveLastImage_" + iTemp.ToString() + fileExt;
+					szFileName = "\\IPSM\\SaveLastImage_" + fileNumber.ToString() + fileExt;
 					if (File.Exists(szFileName.Trim()) == false)
 					{
-						count = 1;
+						freeNameFound = 1;
 					}
-					++iTemp;
-					if (!((count == 0) && (iTemp < 99)))
+					++fileNumber;
+					if (!((freeNameFound == 0) && (fileNumber < 99)))
 					{
 						break;
 					}
@@ -768,7 +766,7 @@ namespace Honeywell.DataCollection.Decoding
 			CBool nRetVal = DecodeDefs.decScanInProgress();
 			trace.WriteLine("<ScanInProgress()="+ nRetVal);
 
-			if ((int)nRetVal == (int)CBool.False)
+			if (nRetVal == CBool.False)
 				return false;
 			else
 				return true;
@@ -849,15 +847,15 @@ namespace Honeywell.DataCollection.Decoding
 		{
 			trace.WriteLine(">SetupDecodeCenteringWindow()");
 
-			CBool test;
+			CBool nativeEnabled;
 			if (enabled)
 			{
-				test = CBool.True;
+				nativeEnabled = CBool.True;
 			}
 			else {
-				test = CBool.False;
+				nativeEnabled = CBool.False;
 			}
-			this.LastErrorCode = DecodeDefs.decGetSetDecodeCenteringWindow(CBool.True, setup, ref test, rect);
+			this.LastErrorCode = DecodeDefs.decGetSetDecodeCenteringWindow(CBool.True, setup, ref nativeEnabled, rect);
 
 			trace.WriteLine("<SetupDecodeCenteringWindow()");
 		}

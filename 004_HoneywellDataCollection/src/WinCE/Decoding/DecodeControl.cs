@@ -85,11 +85,10 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                         UtilMethods.LedFlags.SwitchOn);
                 }
                 Result res = Result.RESULT_ERR_NOTCONNECTED;
-                IntPtr pDecOptions = IntPtr.Zero;
-                res = DecodeDefs.decInitAsyncDecode(pDecOptions);
+                res = DecodeDefs.decInitAsyncDecode(IntPtr.Zero);
                 if (res == Result.RESULT_SUCCESS)
                 {
-                    res = DecodeDefs.decAsyncDecode((int)ScanTimeout, decodeWin.Hwnd);
+                    res = DecodeDefs.decAsyncDecode(ScanTimeout, decodeWin.Hwnd);
                 }
                 if (res == Result.RESULT_SUCCESS)
                     m_bScanInProcess = true;
@@ -116,12 +115,12 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                 {
                     if (AimerTimeout != 0)
                     {
-                        int x = 100;
-                        int AimerTimeLoops = (int)AimerTimeout / x;
+                        int pollInterval = 100;
+                        int AimerTimeLoops = AimerTimeout / pollInterval;
                         EnableAimer(true);
-                        while ((TriggerKeyIsDown() || (TriggerKey == 0)) && (AimerTimeLoops > 0))
+                        while ((TriggerKeyIsDown() || (TriggerKey == TriggerKeyEnum.TK_NONE)) && (AimerTimeLoops > 0))
                         {
-                            Thread.Sleep(x);
+                            Thread.Sleep(pollInterval);
                             AimerTimeLoops--;
                         }
                         if (AimerTimeout > 0)
@@ -149,12 +148,12 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                 {
                     if (AimerTimeout != 0)
                     {
-                        int x = 100;
-                        int AimerTimeLoops = (int)AimerTimeout / x;
+                        int pollInterval = 100;
+                        int AimerTimeLoops = AimerTimeout / pollInterval;
                         EnableAimer(true);
-                        while ((TriggerKeyIsDown() || (TriggerKey == 0)) && (AimerTimeLoops > 0))
+                        while ((TriggerKeyIsDown() || (TriggerKey == TriggerKeyEnum.TK_NONE)) && (AimerTimeLoops > 0))
                         {
-                            Thread.Sleep(x);
+                            Thread.Sleep(pollInterval);
                             AimerTimeLoops--;
                         }
                         if (AimerTimeout > 0)
@@ -162,7 +161,7 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                             EnableAimer(false);
                         }
                     }
-                    while (TriggerKeyIsDown() || (TriggerKey == 0))
+                    while (TriggerKeyIsDown() || (TriggerKey == TriggerKeyEnum.TK_NONE))
                     {
                         if (AutoLEDs)
                         {
@@ -173,9 +172,9 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                         m_pchMessage = new byte[4000];
                         res = Result.RESULT_ERR_NODECODE;
                         trace.WriteLine("\t>decWaitForDecode()");
-                        res = DecodeDefs.decDecodeOnKey((int)ScanTimeout,
+                        res = DecodeDefs.decDecodeOnKey(ScanTimeout,
                             m_pchMessage, ref m_chCodeID, ref m_chSymLetter,
-                            ref m_chSymModifier, ref m_nLength, (int)nTriggerKey);
+                            ref m_chSymModifier, ref m_nLength, nTriggerKey);
                         ProcessDecodeResult(res);
                         if (!ContinuousScan)
                         {
@@ -208,7 +207,7 @@ namespace Honeywell.DataCollection.WinCE.Decoding
         {
             Result res = Result.RESULT_ERR_NODECODE;
             int tries = 5;
-            int x = ScanTimeout / tries;
+            int tryTimeout = ScanTimeout / tries;
             if (m_bIQInProcess)
             {
                 return;
@@ -232,9 +231,9 @@ namespace Honeywell.DataCollection.WinCE.Decoding
             while (tries > 0)
             {
                 trace.WriteLine(">decWaitForDecode()");
-                res = DecodeDefs.decDecodeOnKey(x, m_pchMessage,
+                res = DecodeDefs.decDecodeOnKey(tryTimeout, m_pchMessage,
                     ref m_chCodeID, ref m_chSymLetter, ref m_chSymModifier, ref m_nLength,
-                    (int)nTriggerKey);
+                    nTriggerKey);
                 trace.WriteLine("<decWaitForDecode()");
                 if (res == Result.RESULT_SUCCESS)
                 {
@@ -251,7 +250,7 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                     break;
             }
             ProcessDecodeResult(res);
-            while (TriggerKeyIsDown() && (TriggerKey != 0))
+            while (TriggerKeyIsDown() && (TriggerKey != TriggerKeyEnum.TK_NONE))
                 Thread.Sleep(50);
             m_bScanInProcess = false;
             m_bIQInProcess = false;
@@ -349,7 +348,7 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                         m_intellImgDesc.height * m_intellImgDesc.resolution, bIqData);
                 else
                     img = null;
-                while (TriggerKeyIsDown() && (TriggerKey != 0))
+                while (TriggerKeyIsDown() && (TriggerKey != TriggerKeyEnum.TK_NONE))
                     Thread.Sleep(50);
                 m_bScanInProcess = false;
                 m_bIQInProcess = false;
@@ -399,7 +398,7 @@ namespace Honeywell.DataCollection.WinCE.Decoding
 
         internal void OnHotKey(WinAPI.HotkeyID code)
         {
-            if (((TriggerKey != 0) && TriggerKeyIsDown()) && ((code == WinAPI.HotkeyID.VK_SCAN) && !m_bScanInProcess))
+            if (((TriggerKey != TriggerKeyEnum.TK_NONE) && TriggerKeyIsDown()) && ((code == WinAPI.HotkeyID.VK_SCAN) && !m_bScanInProcess))
             {
                 this.ScanBarcode();
             }
@@ -461,7 +460,7 @@ namespace Honeywell.DataCollection.WinCE.Decoding
                 pDecodeMsg.rawData = rawDataBytes;
 
                 pDecodeMsg.rResult = result;
-                pDecodeMsg.chCodeID = chrLocale.GetString(new byte[] { m_chCodeID }, 0, 1); ;
+                pDecodeMsg.chCodeID = chrLocale.GetString(new byte[] { m_chCodeID }, 0, 1);
                 pDecodeMsg.chSymLetter = chrLocale.GetString(new byte[] { m_chSymLetter }, 0, 1);
                 pDecodeMsg.chSymModifier = chrLocale.GetString(new byte[] { m_chSymModifier }, 0, 1);
                 pDecodeMsg.nLength = m_nLength;
