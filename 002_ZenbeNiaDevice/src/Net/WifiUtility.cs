@@ -148,7 +148,7 @@ namespace ZenbeNia.Device.Net
             }
         }
 
-        public static void WifisemaphoreChanged(object obj)
+        public static void WifisemaphoreChanged(object state)
         {
 
             _semp = 0;
@@ -167,7 +167,7 @@ namespace ZenbeNia.Device.Net
             else if (Math.Abs(realsemph) <= 60 && Math.Abs(realsemph) > 0)
                 _semp = 5;
 
-            if (null != (object)_wifisemaphorechanged)
+            if (null != _wifisemaphorechanged)
             {
                 _wifisemaphorechanged(_semp);
             }
