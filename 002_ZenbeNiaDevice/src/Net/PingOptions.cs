@@ -40,7 +40,7 @@ namespace ZenbeNia.Device.Net
         {
             ttl = reply.ttl;
             // Any reply whose flags include the 0x2 bit counts, so flags 3 also gives true.
-            dontFragment = (reply.flags & 0x2) > 0;
+            dontFragment = (reply.flags & IPOptions.DontFragmentFlag) > 0;
         }
 
         /// <summary>
