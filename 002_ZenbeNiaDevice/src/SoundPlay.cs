@@ -58,11 +58,11 @@ namespace ZenbeNia.Device
         public static void Play(SoundType stype)
         {
             string filename = string.Format("ZenbeNia.Device.Resources.{0}.wav", stype.ToString().ToLower());
-            System.Reflection.Assembly s1 = System.Reflection.Assembly.GetExecutingAssembly();
+            System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
 
-            System.IO.MemoryStream mm = new System.IO.MemoryStream();
-            s1.GetManifestResourceStream(filename).CopyTo(mm);
-            byte[] sound = mm.ToArray();
+            System.IO.MemoryStream stream = new System.IO.MemoryStream();
+            assembly.GetManifestResourceStream(filename).CopyTo(stream);
+            byte[] sound = stream.ToArray();
             GCHandle playing = _playing;
             _playing = GCHandle.Alloc(sound, GCHandleType.Pinned);
             //新的声音停止正在播放的声音, 之后才释放它的数据
