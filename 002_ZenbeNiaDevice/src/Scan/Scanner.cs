@@ -91,11 +91,11 @@ namespace ZenbeNia.Device.Scan
         {
             try
             {
-                byte[] ss = new byte[50];
-                PosModule.SpStartScan(ref ss[0], 50);
+                byte[] barCode = new byte[50];
+                PosModule.SpStartScan(ref barCode[0], 50);
                 if (mode != ScanType.None)
                     PosModule.SpScanReminder((int)mode);
-                return Encoding.ASCII.GetString(ss, 0, 50).TrimEnd('\0');
+                return Encoding.ASCII.GetString(barCode, 0, 50).TrimEnd('\0');
             }
             catch
             {
@@ -116,11 +116,11 @@ namespace ZenbeNia.Device.Scan
         {
             try
             {
-                byte[] ss = new byte[dim2barlenght];
-                PosModule.SpStartScan(ref ss[0], (uint)dim2barlenght);
+                byte[] barCode = new byte[dim2barlenght];
+                PosModule.SpStartScan(ref barCode[0], (uint)dim2barlenght);
                 if (mode != ScanType.None)
                     PosModule.SpScanReminder((int)mode);
-                return coder.GetString(ss, 0, dim2barlenght).TrimEnd('\0');
+                return coder.GetString(barCode, 0, dim2barlenght).TrimEnd('\0');
             }
             catch
             {
@@ -141,9 +141,9 @@ namespace ZenbeNia.Device.Scan
         /// <summary>
         /// 扫描成功后的提示声音
         /// </summary>
-        public static void ScanSuccessSound(ScanSoundType _scansoundtype)
+        public static void ScanSuccessSound(ScanSoundType soundType)
         {
-            switch (_scansoundtype)
+            switch (soundType)
             {
                 case ScanSoundType.Sound:
                     if (isExistsScanSound)
@@ -264,10 +264,10 @@ namespace ZenbeNia.Device.Scan
         /// <summary>
         /// 设置触发方式
         /// </summary>
-        /// <param name="ScanType">触发方式</param>
-        public static void SetTrigger(int ScanType)
+        /// <param name="mode">触发方式</param>
+        public static void SetTrigger(int mode)
         {
-            PosModule.SpSetTrigger(ScanType);
+            PosModule.SpSetTrigger(mode);
         }
     }
 }
