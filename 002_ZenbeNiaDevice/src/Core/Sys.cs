@@ -83,15 +83,15 @@ namespace ZenbeNia.Device.Core
         public static string FullSerialNumber()
         {
             string retextend;
-            RegistryKey reg = Registry.LocalMachine;
-            RegistryKey reg2 = reg.OpenSubKey("Drivers\\BuiltIn\\SalesPIOCtr", true);  
-            if (reg2 == null)
+            RegistryKey localMachine = Registry.LocalMachine;
+            RegistryKey pioKey = localMachine.OpenSubKey("Drivers\\BuiltIn\\SalesPIOCtr", true);  
+            if (pioKey == null)
                 retextend = string.Empty;
             else
-                retextend = Convert.ToString(reg2.GetValue("SPNewVersion", "0"));
-            if (reg2 != null)
-                reg2.Close();
-            reg.Close();
+                retextend = Convert.ToString(pioKey.GetValue("SPNewVersion", "0"));
+            if (pioKey != null)
+                pioKey.Close();
+            localMachine.Close();
             return retextend;
         }
         /// <summary>

@@ -249,15 +249,15 @@ namespace ZenbeNia.Device.Scan
         private static ScanSoundType GetScanSound()
         {
             int sc;
-            RegistryKey reg = Registry.LocalMachine;
-            RegistryKey reg2 = reg.OpenSubKey("Drivers\\BuiltIn\\SalesPIOCtr", true);
-            if (reg2 == null)
+            RegistryKey localMachine = Registry.LocalMachine;
+            RegistryKey pioKey = localMachine.OpenSubKey("Drivers\\BuiltIn\\SalesPIOCtr", true);
+            if (pioKey == null)
                 sc = 0;
             else
-                sc = Convert.ToInt32(reg2.GetValue("ScanSound", "0"));
-            if (reg2 != null)
-                reg2.Close();
-            reg.Close();
+                sc = Convert.ToInt32(pioKey.GetValue("ScanSound", "0"));
+            if (pioKey != null)
+                pioKey.Close();
+            localMachine.Close();
             return (ScanSoundType)sc;
         }
 
