@@ -76,9 +76,9 @@ namespace ZenbeNia.Device.Core
         public static string SerialNumber()
         {
             int len = 50;
-            byte[] sp = new byte[50];
-            if (!PosModule.SpGetSerialNumber(sp, ref len)) return string.Empty;
-            return System.Text.Encoding.ASCII.GetString(sp, 0, 50).TrimEnd('\0');
+            byte[] serial = new byte[50];
+            if (!PosModule.SpGetSerialNumber(serial, ref len)) return string.Empty;
+            return System.Text.Encoding.ASCII.GetString(serial, 0, 50).TrimEnd('\0');
         }
         public static string FullSerialNumber()
         {
