@@ -240,13 +240,13 @@ namespace ZenbeNia.Device.Net
             return IsOnline(_ip);
         }
 
-        public static bool IsOnline(string porName)
+        public static bool IsOnline(string iporname)
         {
             try
             {
                 // Any exception, such as an unresolvable name, reads as offline instead of
                 // propagating.
-                return _ping.Send(porName, _Timeout).status == 0u;
+                return _ping.Send(iporname, _Timeout).status == 0u;
             }
             catch
             {
