@@ -76,22 +76,22 @@ namespace ZenbeNia.Device.Core
         public static string SerialNumber()
         {
             int len = 50;
-            byte[] sp = new byte[50];
-            if (!PosModule.SpGetSerialNumber(sp, ref len)) return string.Empty;
-            return System.Text.Encoding.ASCII.GetString(sp, 0, 50).TrimEnd('\0');
+            byte[] serial = new byte[50];
+            if (!PosModule.SpGetSerialNumber(serial, ref len)) return string.Empty;
+            return System.Text.Encoding.ASCII.GetString(serial, 0, 50).TrimEnd('\0');
         }
         public static string FullSerialNumber()
         {
             string retextend;
-            RegistryKey reg = Registry.LocalMachine;
-            RegistryKey reg2 = reg.OpenSubKey("Drivers\\BuiltIn\\SalesPIOCtr", true);  
-            if (reg2 == null)
+            RegistryKey localMachine = Registry.LocalMachine;
+            RegistryKey pioKey = localMachine.OpenSubKey("Drivers\\BuiltIn\\SalesPIOCtr", true);  
+            if (pioKey == null)
                 retextend = string.Empty;
             else
-                retextend = Convert.ToString(reg2.GetValue("SPNewVersion", "0"));
-            if (reg2 != null)
-                reg2.Close();
-            reg.Close();
+                retextend = Convert.ToString(pioKey.GetValue("SPNewVersion", "0"));
+            if (pioKey != null)
+                pioKey.Close();
+            localMachine.Close();
             return retextend;
         }
         /// <summary>

@@ -91,11 +91,11 @@ namespace ZenbeNia.Device.Scan
         {
             try
             {
-                byte[] ss = new byte[50];
-                PosModule.SpStartScan(ref ss[0], 50);
+                byte[] barCode = new byte[50];
+                PosModule.SpStartScan(ref barCode[0], 50);
                 if (mode != ScanType.None)
                     PosModule.SpScanReminder((int)mode);
-                return Encoding.ASCII.GetString(ss, 0, 50).TrimEnd('\0');
+                return Encoding.ASCII.GetString(barCode, 0, 50).TrimEnd('\0');
             }
             catch
             {
@@ -116,11 +116,11 @@ namespace ZenbeNia.Device.Scan
         {
             try
             {
-                byte[] ss = new byte[dim2barlenght];
-                PosModule.SpStartScan(ref ss[0], (uint)dim2barlenght);
+                byte[] barCode = new byte[dim2barlenght];
+                PosModule.SpStartScan(ref barCode[0], (uint)dim2barlenght);
                 if (mode != ScanType.None)
                     PosModule.SpScanReminder((int)mode);
-                return coder.GetString(ss, 0, dim2barlenght).TrimEnd('\0');
+                return coder.GetString(barCode, 0, dim2barlenght).TrimEnd('\0');
             }
             catch
             {
@@ -141,9 +141,9 @@ namespace ZenbeNia.Device.Scan
         /// <summary>
         /// 扫描成功后的提示声音
         /// </summary>
-        public static void ScanSuccessSound(ScanSoundType _scansoundtype)
+        public static void ScanSuccessSound(ScanSoundType soundType)
         {
-            switch (_scansoundtype)
+            switch (soundType)
             {
                 case ScanSoundType.Sound:
                     if (isExistsScanSound)
@@ -249,25 +249,25 @@ namespace ZenbeNia.Device.Scan
         private static ScanSoundType GetScanSound()
         {
             int sc;
-            RegistryKey reg = Registry.LocalMachine;
-            RegistryKey reg2 = reg.OpenSubKey("Drivers\\BuiltIn\\SalesPIOCtr", true);
-            if (reg2 == null)
+            RegistryKey localMachine = Registry.LocalMachine;
+            RegistryKey pioKey = localMachine.OpenSubKey("Drivers\\BuiltIn\\SalesPIOCtr", true);
+            if (pioKey == null)
                 sc = 0;
             else
-                sc = Convert.ToInt32(reg2.GetValue("ScanSound", "0"));
-            if (reg2 != null)
-                reg2.Close();
-            reg.Close();
+                sc = Convert.ToInt32(pioKey.GetValue("ScanSound", "0"));
+            if (pioKey != null)
+                pioKey.Close();
+            localMachine.Close();
             return (ScanSoundType)sc;
         }
 
         /// <summary>
         /// 设置触发方式
         /// </summary>
-        /// <param name="ScanType">触发方式</param>
-        public static void SetTrigger(int ScanType)
+        /// <param name="mode">触发方式</param>
+        public static void SetTrigger(int mode)
         {
-            PosModule.SpSetTrigger(ScanType);
+            PosModule.SpSetTrigger(mode);
         }
     }
 }
