@@ -8,7 +8,7 @@ internal class QueueThread
 {
     #region //***** Members *****
 
-    private int QUEUE_SIZE = 3 * (Marshal.SizeOf(typeof(POWER_BROADCAST)) + MAX_NAMELEN);
+    private int QUEUE_SIZE = QUEUE_ENTRIES * (Marshal.SizeOf(typeof(POWER_BROADCAST)) + MAX_NAMELEN);
 
     System.Threading.Thread bkgThread;
     bool bRunning = false;
@@ -138,7 +138,7 @@ internal class QueueThread
             uint bytesRead = 0;
             for (int i = 0; i < QUEUE_SIZE; i++)
             {
-                MsgBuffer[i] = (byte)0;
+                MsgBuffer[i] = 0;
             }
             // Wait up to 500ms for messages so a stop request is noticed
             if (!ReadMsgQueue(hQueue, MsgBuffer, (uint)QUEUE_SIZE, ref bytesRead, 500, ref flags))
