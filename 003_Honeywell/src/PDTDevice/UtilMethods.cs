@@ -196,14 +196,14 @@ namespace Honeywell.PDTDevice
 
             dummy = 0;
             IntPtr hCOM = IOCTLDefs.CreateFileW("COM4:", 0, 0, IntPtr.Zero,
-                                   3, 0, IntPtr.Zero);
+                                   IOCTLDefs.OPEN_EXISTING, 0, IntPtr.Zero);
             if (-1 == (int)hCOM)
                 return -2;
 
             if (enable)
-                code = 17;
+                code = IOCTLDefs.SERIAL_IOCTL_EXT_5V_ENABLE;
             else
-                code = 18;
+                code = IOCTLDefs.SERIAL_IOCTL_EXT_5V_DISABLE;
 
             if (IOCTLDefs.DeviceIoControl(hCOM, code, null, 0, null, 0, ref dummy, IntPtr.Zero) == true)
             {
