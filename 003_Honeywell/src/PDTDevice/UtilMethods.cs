@@ -301,14 +301,13 @@ namespace Honeywell.PDTDevice
 
         public static string GetDeviceInfo(uint code)
         {
-            char[] array = new char[128];
+            char[] buffer = new char[128];
             char c='a';
             string strOutput = "";
             int size = Marshal.SizeOf(c) * 128;
-            IOCTLDefs.KernelIoControl(code, null, 0, array, size, ref bytesReturned);
-            strOutput = new string(array);
-            string result = strOutput.Substring(0, strOutput.IndexOf('\0'));
-            return result;
+            IOCTLDefs.KernelIoControl(code, null, 0, buffer, size, ref bytesReturned);
+            strOutput = new string(buffer);
+            return strOutput.Substring(0, strOutput.IndexOf('\0'));
         }
 
         public static int GetDeviceInfo(uint code, int a)
@@ -370,9 +369,9 @@ namespace Honeywell.PDTDevice
 
         public static KeyboardType GetKeyboardType()
         {
-            KeyboardType intRetVal;
-            intRetVal=(KeyboardType)GetDeviceInfo((uint)D_BOARD_REGS.DEVINFO_BUFFER_KEYPAD_TYPE, 0);
-            return intRetVal;
+            KeyboardType retVal;
+            retVal=(KeyboardType)GetDeviceInfo((uint)D_BOARD_REGS.DEVINFO_BUFFER_KEYPAD_TYPE, 0);
+            return retVal;
         }
 
         public  static string GetKeyboardVersion()
@@ -437,9 +436,9 @@ namespace Honeywell.PDTDevice
 
         public static ScannerType GetScannerType()
         {
-            ScannerType strRetVal;
-            strRetVal =(ScannerType)GetDeviceInfo((uint)D_FACTORY_DATA.DEVINFO_BUFFER_SCANNER_TYPE, 0);
-            return strRetVal;
+            ScannerType retVal;
+            retVal =(ScannerType)GetDeviceInfo((uint)D_FACTORY_DATA.DEVINFO_BUFFER_SCANNER_TYPE, 0);
+            return retVal;
         }
 
         public static string GetSerialNumber()
