@@ -342,15 +342,15 @@ namespace Honeywell.DataCollection.WinCE.Common
         {
             IntPtr hwnd = IntPtr.Zero;
             int	result			= 0;
-            System.Char[] wndName1	= new System.Char[128];
+            System.Char[] buffer	= new System.Char[128];
             string strName			= null;
             int i					= 0;
             int count				= 0;
 
             // Find the top-level window of the class
             hwnd		= FindWindow(CLASSNAME, null);
-            result		= GetWindowText(hwnd, wndName1, wndName1.Length);
-            strName		= new string(wndName1);
+            result		= GetWindowText(hwnd, buffer, buffer.Length);
+            strName		= new string(buffer);
 
             // Search further only if the window name differs from the title
             if (strName.Substring(0, strName.IndexOf('\0')) != CONTROL_TITLE)
@@ -365,8 +365,8 @@ namespace Honeywell.DataCollection.WinCE.Common
                     IntPtr tmpHandle = hwnd;
                     for (i = 0; i < 5; i++)
                     {
-                        result = GetWindowText(hwnd, wndName1, wndName1.Length);
-                        strName = new string(wndName1);
+                        result = GetWindowText(hwnd, buffer, buffer.Length);
+                        strName = new string(buffer);
                         if (strName.Substring(0, strName.IndexOf('\0')) == CONTROL_TITLE)
                         {
                             return hwnd;
@@ -404,14 +404,14 @@ namespace Honeywell.DataCollection.WinCE.Common
                 while (count++ < 100)
                 {
                     // Get the class name of the window
-                    GetClassName(hwnd, wndName1, wndName1.Length);
-                    string class_name =new string(wndName1);
+                    GetClassName(hwnd, buffer, buffer.Length);
+                    string class_name =new string(buffer);
 
                     // Check class name
                     if (class_name.Substring(0, class_name.IndexOf('\0')) == CLASSNAME)
                     {
-                        GetWindowText(hwnd, wndName1, wndName1.Length);
-                        strName = new string(wndName1);
+                        GetWindowText(hwnd, buffer, buffer.Length);
+                        strName = new string(buffer);
 
                         // Check window caption
                         if (strName.Substring(0, strName.IndexOf('\0')) == CONTROL_TITLE)
@@ -463,9 +463,9 @@ namespace Honeywell.DataCollection.WinCE.Common
         /// </returns>
         public static bool IsValidDevice()
         {
-            Char[] wndName1 = new Char[1024];
-            SystemParametersInfoW(WinAPI.WM_CHAR, wndName1.Length, wndName1, 0);
-            string strName = new string(wndName1);
+            Char[] buffer = new Char[1024];
+            SystemParametersInfoW(WinAPI.WM_CHAR, buffer.Length, buffer, 0);
+            string strName = new string(buffer);
             strName = strName.Substring(0, strName.IndexOf('\0'));
 
             if (strName.Contains("HHP") || strName.Contains("Hand Held Products") ||
