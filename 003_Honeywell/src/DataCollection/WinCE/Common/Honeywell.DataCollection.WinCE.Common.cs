@@ -27,6 +27,8 @@ namespace Honeywell.DataCollection.WinCE.Common
         // Constants used WM_HOTKEY
         public const int WM_HOTKEY = 0x0312;					// Windows message
 
+        private const int SPI_GETOEMINFO = 0x0102;
+
         #endregion
 
         #region Enum
@@ -464,7 +466,7 @@ namespace Honeywell.DataCollection.WinCE.Common
         public static bool IsValidDevice()
         {
             Char[] buffer = new Char[1024];
-            SystemParametersInfoW(WinAPI.WM_CHAR, buffer.Length, buffer, 0);
+            SystemParametersInfoW(SPI_GETOEMINFO, buffer.Length, buffer, 0);
             string strName = new string(buffer);
             strName = strName.Substring(0, strName.IndexOf('\0'));
 
